@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class RePoolObject : CanPoolObject
+{
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    public void poolObject()
+    {
+        RePool();
+    }
+
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class follow_Camera : MonoBehaviour
+{
+
+    public Transform target;
+
+    
+    public float cameraHalfWidth;
+
+    Camera thisCam;
+
+    Vector3 minX;
+    Vector3 maxX;
+
+    float xx;
+    float yy;
+
+    public GameObject[] diemlz;
+
+    void Start()
+    {
+        thisCam = GetComponent<Camera>();
+        // Half the visible width equals orthographicSize times the aspect. Example: size 5 at
+        // 1920x1080 gives about 8.89.
+        cameraHalfWidth = thisCam.orthographicSize * ((float)Screen.width / (float)Screen.height);
+        SetRange(new Vector3(-11.3f, 0, 0), new Vector3(34, 0, 0));
+        
+    }
+
+    void Update()
+    {   
+        if (target && transform.position.x != target.transform.position.x) {
+            
+            xx = target.transform.position.x;
+            // The vertical position snaps to two levels, 0 below y 3 and 3.5 otherwise.
+            if (target.transform.position.y < 3f) {
+                yy = 0f;
+            }else {
+                yy = 3.5f;
+            }
+            // Velocity is reset every frame, so SmoothDamp acts as a fixed-fraction lerp with no
+            // carried momentum.
+            var tim = Vector3.zero;
+            Vector3 desiredPosition = Vector3.SmoothDamp(transform.position, new Vector3(xx,yy,transform.position.z), ref tim, 0.08f);
+            var vel = xx - transform.position.x;
+            
+                // The camera moves left only while at least half a screen from minX, and right
+                // only while that far from maxX. Distance includes y.
+                if ((Vector3.Distance(minX, desiredPosition)>= cameraHalfWidth) && vel < 0 || ((Vector3.Distance(desiredPosition, maxX)>=cameraHalfWidth) && vel > 0)) {
+                    transform.position = desiredPosition;
+                }
+        }
+    }
+
+    public void SetRange(Vector3 miX, Vector3 maX) {
+        minX = miX;
+        maxX = maX;
+        minX.z = transform.position.z;
+        maxX.z = transform.position.z;
+
+        diemlz[0].transform.position = new Vector2(minX.x, minX.y);
+        // The second marker mirrors the first across x = 0, not at maxX.
+        diemlz[1].transform.position = new Vector2(-diemlz[0].transform.position.x, diemlz[0].transform.position.y);
+
+    }
+}
