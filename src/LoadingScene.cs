@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public enum SceneName
 {
     Loading_Play = 0, MenuScene = 1, BossStageCity = 2, BossStageForest = 3, BossStageNight = 4, BossStageSnow = 5, Stage_city = 6, Stage_Forest = 7, stage_night = 8
-    , stste_Snow = 9
+    , stste_Snow = 9, main_Home = 10, main = 11, main_Update = main_Home
 }
 public class LoadingScene : MonoBehaviour
 {

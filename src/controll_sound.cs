@@ -177,7 +177,7 @@ public class controll_sound : MonoBehaviour
         return instance.musicOff;
     }
 
-    public static void Play2D(EffectName effect, int index)
+    public static void Play2D(EffectName effect, int index = 0)
     {
         // An index past the end is clamped to the last clip. A negative index is not clamped.
         index =  instance.lstSound[(int)effect].lstClip.Length <= index ? instance.lstSound[(int)effect].lstClip.Length - 1 : index;
@@ -194,7 +194,7 @@ public class controll_sound : MonoBehaviour
 
 
 
-    public static void Pause2D(EffectName effect, int index)
+    public static void Pause2D(EffectName effect, int index = 0)
     {
         index =  instance.lstSound[(int)effect].lstClip.Length <= index ? instance.lstSound[(int)effect].lstClip.Length - 1 : index;
         Pause2D(instance.lstSound[(int)effect].lstClip[index]);

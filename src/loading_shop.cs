@@ -142,7 +142,7 @@ public class loading_shop : MonoBehaviour
     {
         var ktGun = LoadingScene.buy_VIP;
         int ktSoluongGun = 0;
-        if (controllUpdate.instance.intGun == 12 && LoadingScene.buy_VIP == false)
+        if (controllUpdate.instance.intchar == 12 && LoadingScene.buy_VIP == false)
         {
             return;
         }
