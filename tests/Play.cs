@@ -1,0 +1,61 @@
+// Test helper: runs the player in-process on a save folder of its own, as a person would run it.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+    public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "stickman-" + Guid.NewGuid().ToString("N"));
+    StringWriter output = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
+    public Play() { Start(); }
+
+    /// <summary>A fresh start of the program on the same save folder (statics as after a relaunch).</summary>
+    public void Start()
+    {
+        PlayerPrefs.Save();
+        Host.Reset();
+        SimpleInput.Reset();
+        foreach (Type t in typeof(LoadingScene).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            t.TypeInitializer?.Invoke(null, null);
+        }
+        Application.persistentDataPath = SaveDir;
+        output = new StringWriter();
+        Console.SetOut(output);
+        Program.Start();
+    }
+
+    public void Do(params string[] commands) { foreach (var c in commands) Program.Command(c); }
+
+    /// <summary>What the player printed since the last call.</summary>
+    public string Output()
+    {
+        string s = output.ToString();
+        output.GetStringBuilder().Clear();
+        return s;
+    }
+
+    public static T Find<T>() where T : Component
+    {
+        return Host.Objects().SelectMany(Host.Components).OfType<T>().FirstOrDefault();
+    }
+
+    public static string Text(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+    public static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        try { Directory.Delete(SaveDir, true); } catch (IOException) { }
+    }
+}
