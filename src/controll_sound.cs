@@ -48,7 +48,8 @@ public class controll_sound : MonoBehaviour
 
         if (PlayerPrefs.HasKey(StringName.IS_SAVED)) {
             effectOff = PlayerPrefs.GetInt(StringName.SOUND_OFF) == 0 ? false : true;
-            musicOff = PlayerPrefs.GetInt(StringName.MUSIC_OFF) == 0 ? false : true;
+            // Read inverted: TurnOnOffMusic below flips it back as it starts or stops the music.
+            musicOff = PlayerPrefs.GetInt(StringName.MUSIC_OFF) == 0 ? true : false;
         }
         else {
             // On first run effects start on and musicOff is set true. TurnOnOffMusic below flips
@@ -56,12 +57,9 @@ public class controll_sound : MonoBehaviour
             effectOff = false;
             musicOff = true;
         }
-        // Saving first sets IS_SAVED, so sprite updates in starrNew and starrNewHome apply from
-        // now on.
-        SaveSound();
-        // This flips musicOff every Awake. The saved value is inverted before use, then saved
-        // again only when a button is clicked.
         TurnOnOffMusic();
+        // Saving sets IS_SAVED, so sprite updates in starrNew and starrNewHome apply from now on.
+        SaveSound();
         
     }
     /// <summary>

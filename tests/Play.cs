@@ -26,8 +26,11 @@ public sealed class Play : IDisposable
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
         }
+        // the game's static initializers (a type initializer can't run twice)
+        scrpit_setting.intcontrolLang = 2;
+        SaveLoad.saveBuyVks = new System.Collections.Generic.List<save_inforVKX>();
+        SaveLoad.saveBuyChars = new System.Collections.Generic.List<save_inforCharX>();
         Application.persistentDataPath = SaveDir;
         output = new StringWriter();
         Console.SetOut(output);
