@@ -24,7 +24,7 @@ namespace UnityEngine
         public RigidbodyType2D bodyType;
         public float mass = 1;
         public float gravityScale = 1;
-        [NonSerialized] internal Vector2 force;
+        [NonSerialized] internal Vector2 force, moved;
 
         public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
 
@@ -173,6 +173,16 @@ namespace UnityEngine
             return Colliders().Where(c => InMask(c, layerMask) && Cast(c, point, Vector2.zero, 0, radius) == 0).ToArray();
         }
 
+        /// <summary>Overlap of the shapes swept over their last step, so that fast bullets don't pass through.</summary>
+        static bool Touch(Collider2D a, Collider2D b, float margin)
+        {
+            Vector2 ma = a.body ? a.body.moved : Vector2.zero, mb = b.body ? b.body.moved : Vector2.zero;
+            if (ma == Vector2.zero && mb == Vector2.zero) return Overlap(a, b, margin);
+            Vector2 ca = a.Center() - ma / 2, cb = b.Center() - mb / 2;
+            Vector2 ha = a.Half() + new Vector2(Math.Abs(ma.x), Math.Abs(ma.y)) / 2, hb = b.Half() + new Vector2(Math.Abs(mb.x), Math.Abs(mb.y)) / 2;
+            return Math.Abs(ca.x - cb.x) <= ha.x + hb.x + margin && Math.Abs(ca.y - cb.y) <= ha.y + hb.y + margin;
+        }
+
         static bool Overlap(Collider2D a, Collider2D b, float margin)
         {
             if (a.Radius() >= 0 && b.Radius() >= 0)
@@ -188,6 +198,7 @@ namespace UnityEngine
                              .Select(o => o.GetComponent<Rigidbody2D>())).Where(b => b).Distinct().ToList();
             foreach (var b in bodies)
             {
+                b.moved = Vector2.zero;
                 if (b.bodyType == RigidbodyType2D.Static) continue;
                 var hinge = b.gameObject.GetComponent<HingeJoint2D>();
                 if (hinge && hinge.enabled) { b.velocity = Vector2.zero; b.force = Vector2.zero; continue; }
@@ -197,7 +208,8 @@ namespace UnityEngine
                 float oldBottom = float.MaxValue;
                 var own = cols.Where(c => c.body == b && !c.isTrigger).ToList();
                 foreach (var c in own) oldBottom = Math.Min(oldBottom, c.Center().y - c.Half().y);
-                b.transform.position = b.transform.position + (Vector3)(b.velocity * dt);
+                b.moved = b.velocity * dt;
+                b.transform.position = b.transform.position + (Vector3)b.moved;
                 if (b.bodyType != RigidbodyType2D.Dynamic) continue;
                 foreach (var solid in cols)
                 {
@@ -245,7 +257,7 @@ namespace UnityEngine
                     Rigidbody2D ra = a.body, rb = b.body;
                     if ((!ra && !rb) || (ra && ra == rb)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!Overlap(a, b, trigger ? 0 : 0.02f)) continue;
+                    if (!Touch(a, b, trigger ? 0 : 0.02f)) continue;
                     var key = (a, b);
                     now.Add(key);
                     bool fresh = !contacts.Contains(key);
