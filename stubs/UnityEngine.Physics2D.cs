@@ -232,6 +232,9 @@ namespace UnityEngine
             {
                 b.transform.position = new Vector3(p.x, p.y + top - (ca.y - ha.y), p.z);
                 if (b.velocity.y < 0) b.velocity = new Vector2(b.velocity.x, 0);
+                // friction on what it stands on
+                float slow = Math.Min(Math.Abs(b.velocity.x), 0.4f * -gravity.y * Time.fixedDeltaTime);
+                b.velocity = new Vector2(b.velocity.x - Math.Sign(b.velocity.x) * slow, b.velocity.y);
             }
             else if (ox < oy)
             {
