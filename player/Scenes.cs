@@ -353,8 +353,9 @@ static class Scenes
         sc.Endgun5 = end.transform;
         sc.EndPowgun5 = Obj("EndPowgun5", end.transform).transform;
         var gun = gunObj.AddComponent<Scrpit_gun>();
-        gun.posStart = Obj("posStart", gunObj.transform, -0.5f, 0);
-        gun.diemsinh_dan = Obj("diemsinh_dan", gunObj.transform, 0.5f, 0);
+        // shots fly from the body's centre through the muzzle, which the aim places around it
+        gun.posStart = Obj("posStart", player.transform, 0, 1);
+        gun.diemsinh_dan = Obj("diemsinh_dan", gunObj.transform);
         gun.posEnd = Obj("posEnd", gunObj.transform, 1, 0);
         gun.Prefabs_dan = new GameObject[13];
         for (int i = 0; i < 13; i++) gun.Prefabs_dan[i] = Prefabs.Bullet(i);
@@ -372,8 +373,9 @@ static class Scenes
         var rot = Obj("ObjRotation", turret.transform, 0, 1);
         Set(gun, "ObjRotation", rot);
         Set(gun, "duoisung", Obj("duoisung", rot.transform));
-        Set(gun, "pointShot", Obj("pointShot", rot.transform, 1, 0));
-        Set(gun, "effdaudan", Obj("effdaudan", rot.transform, 1, 0, false));
+        // the turret's art faces left: Gun_lienthanh mirrors it towards a target on the right
+        Set(gun, "pointShot", Obj("pointShot", rot.transform, -1, 0));
+        Set(gun, "effdaudan", Obj("effdaudan", rot.transform, -1, 0, false));
         Set(gun, "danPow1", Prefabs.TurretBullet);
         return turret;
     }

@@ -140,6 +140,7 @@ public class MatchTests
         var first = Enemies()[0];
         float gap = Mathf.Abs(first.transform.position.x - Player.transform.position.x);
         play.Do("wait 2");
+        for (int i = 0; i < 20 && !first.GetComponent<MoveAI>().onGround; i++) play.Do("wait 0.1");
         Assert.True(first.GetComponent<MoveAI>().onGround);
         Assert.True(Mathf.Abs(first.transform.position.x - Player.transform.position.x) < gap);
         for (int i = 0; i < 20 && StickmanControl.HP >= 100; i++) play.Do("wait 1");

@@ -32,6 +32,7 @@ public sealed class Play : IDisposable
         SaveLoad.saveBuyVks = new System.Collections.Generic.List<save_inforVKX>();
         SaveLoad.saveBuyChars = new System.Collections.Generic.List<save_inforCharX>();
         Application.persistentDataPath = SaveDir;
+        UnityEngine.Random.InitState(7);
         output = new StringWriter();
         Console.SetOut(output);
         Program.Start();
