@@ -80,7 +80,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public struct RaycastHit2D
@@ -88,7 +87,6 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Transform transform { get { return collider ? collider.transform : null; } }
         public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider; }
     }
 
@@ -153,7 +151,7 @@ namespace UnityEngine
             {
                 if (!InMask(c, layerMask)) continue;
                 float t = Cast(c, origin, d, distance, r);
-                if (t >= 0 && t < best) { best = t; hit = new RaycastHit2D { collider = c, distance = t, point = origin + d * t }; }
+                if (t >= 0 && t < best) { best = t; hit = new RaycastHit2D { collider = c, point = origin + d * t }; }
             }
             return hit;
         }
@@ -272,8 +270,8 @@ namespace UnityEngine
                     else if (fresh)
                         calls.Add(() =>
                         {
-                            Notify(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject, collider = b });
-                            Notify(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject, collider = a });
+                            Notify(a, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+                            Notify(b, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
                         });
                 }
             contacts.Clear();

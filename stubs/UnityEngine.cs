@@ -836,7 +836,6 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
         public const float Rad2Deg = 57.29578f;
-        public const float Deg2Rad = 0.01745329f;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }

@@ -5,18 +5,12 @@ using Xunit;
 
 public class MatchMoreTests
 {
-    static List<StickmanAI> Enemies()
-    {
-        return Host.Objects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<StickmanAI>()).Where(e => e != null && e.HP > 0 && e.anim_char.Skeleton.Skin != null).ToList();
-    }
-
     static StickmanAI AnEnemy(Play play)
     {
-        for (int i = 0; i < 40 && Enemies().Count == 0; i++) play.Do("wait 0.25");
-        return Enemies()[0];
+        for (int i = 0; i < 40 && Play.Enemies().Count == 0; i++) play.Do("wait 0.25");
+        return Play.Enemies()[0];
     }
 
-    static GameObject Player { get { return GameObject.Find("Control_play"); } }
     static GameObject Prop(string name) { return Host.Objects().FirstOrDefault(o => o.name == name); }
 
     static Play Match()
@@ -32,20 +26,20 @@ public class MatchMoreTests
         using var play = Match();
         var enemy = AnEnemy(play);
         int mana = int.Parse(Play.Text("Txt_mana"));
-        foreach (var e in Enemies()) e.transform.position = Player.transform.position + new Vector3(-4, 0);
+        foreach (var e in Play.Enemies()) e.transform.position = Play.Player.transform.position + new Vector3(-4, 0);
         play.Do("click buttonxx0");
         Assert.Equal((mana - 15).ToString(), Play.Text("Txt_mana"));
         play.Do("wait 0.1");
         Assert.True(Play.Shown("MachineGun") && Play.Shown("buttonAlpha0"));
-        var enemies = Enemies();
-        foreach (var e in enemies) e.transform.position = Player.transform.position + new Vector3(-4, 0);
+        var enemies = Play.Enemies();
+        foreach (var e in enemies) e.transform.position = Play.Player.transform.position + new Vector3(-4, 0);
         float hp = enemies.Sum(e => e.HP);
         play.Do("wait 1");
         Assert.True(enemies.Sum(e => e.HP) < hp);
 
         play.Do("click buttonxx1");
         var bomb = Host.Objects().First(o => o.name == "Bomb(Clone)" && o.activeInHierarchy);
-        Assert.Equal(Player.transform.position.y + 1, bomb.transform.position.y, 1);
+        Assert.Equal(Play.Player.transform.position.y + 1, bomb.transform.position.y, 1);
         var target = AnEnemy(play);
         target.transform.position = bomb.transform.position + new Vector3(0, -1);
         play.Do("wait 0.3");
@@ -77,6 +71,7 @@ public class MatchMoreTests
         play.Do("wait 2", "axis axis1 1", "wait 1", "axis axis1 0", "click buttonxx0");
         StickmanControl.instance.GetHitPlay(1000, 0, 0);
         Assert.True(StickmanControl.instance.boolplayDie);
+        Assert.Equal("die1", StickmanControl.instance.anim_char.state.GetCurrent(0).AnimationName);
         Assert.Equal("0", Play.Text("Txt_HP"));
         play.Do("wait 1.9");
         Assert.False(Play.Shown("objClose0"));
@@ -89,7 +84,7 @@ public class MatchMoreTests
         Assert.False(StickmanControl.instance.boolplayDie);
         Assert.Equal("100", Play.Text("Txt_HP"));
         Assert.Equal("50", Play.Text("Txt_mana"));
-        Assert.InRange(Player.transform.position.x - Controll_game.instance.positionChar.position.x, -0.3f, 0.3f);
+        Assert.InRange(Play.Player.transform.position.x - Controll_game.instance.positionChar.position.x, -0.3f, 0.3f);
     }
 
     [Fact]
@@ -202,7 +197,7 @@ public class MatchMoreTests
     {
         using var play = Match();
         play.Do("wait 1");
-        var player = Player;
+        var player = Play.Player;
         player.transform.position = Prop("spikes").transform.position;
         play.Do("wait 1");
         Assert.InRange(StickmanControl.HP, 93, 97);
@@ -243,7 +238,7 @@ public class MatchMoreTests
 
         var link = Prop("link");
         Vector3 at = link.transform.position;
-        Player.transform.position = new Vector3(at.x - 3, 2);
+        Play.Player.transform.position = new Vector3(at.x - 3, 2);
         play.Do("wait 1");
         // the screen point of the link, from the camera as it stands
         var cam = Camera.main;

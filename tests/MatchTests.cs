@@ -5,12 +5,6 @@ using Xunit;
 
 public class MatchTests
 {
-    static List<StickmanAI> Enemies()
-    {
-        return Host.Objects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<StickmanAI>()).Where(e => e != null && e.HP > 0 && e.anim_char.Skeleton.Skin != null).ToList();
-    }
-
-    static GameObject Player { get { return GameObject.Find("Control_play"); } }
 
     /// <summary>Home, then a match: ClickHome 2 and the fade.</summary>
     static Play Match(params string[] homeCommands)
@@ -77,7 +71,7 @@ public class MatchTests
     {
         using var play = Match();
         play.Do("wait 0.5");
-        var body = Player.transform;
+        var body = Play.Player.transform;
         float x = body.position.x, y = body.position.y;
         play.Do("axis axis1 1", "wait 1", "axis axis1 0");
         Assert.InRange(body.position.x - x, 4.5f, 5.5f);
@@ -132,22 +126,22 @@ public class MatchTests
     {
         using var play = Match();
         play.Do("wait 2.4");
-        Assert.Empty(Enemies());
+        Assert.Empty(Play.Enemies());
         play.Do("wait 3");
-        Assert.NotEmpty(Enemies());
+        Assert.NotEmpty(Play.Enemies());
         var game = Controll_game.instance;
-        Assert.True(Enemies().Count <= game.slwaveJson[0]);
-        var first = Enemies()[0];
-        float gap = Mathf.Abs(first.transform.position.x - Player.transform.position.x);
+        Assert.True(Play.Enemies().Count <= game.slwaveJson[0]);
+        var first = Play.Enemies()[0];
+        float gap = Mathf.Abs(first.transform.position.x - Play.Player.transform.position.x);
         play.Do("wait 2");
         for (int i = 0; i < 20 && !first.GetComponent<MoveAI>().onGround; i++) play.Do("wait 0.1");
         Assert.True(first.GetComponent<MoveAI>().onGround);
-        Assert.True(Mathf.Abs(first.transform.position.x - Player.transform.position.x) < gap);
+        Assert.True(Mathf.Abs(first.transform.position.x - Play.Player.transform.position.x) < gap);
         for (int i = 0; i < 20 && StickmanControl.HP >= 100; i++) play.Do("wait 1");
         float hp = StickmanControl.HP;
         Assert.True(hp < 100);
         Assert.Equal(((int)hp).ToString(), Play.Text("Txt_HP"));
-        foreach (var e in Enemies()) e.GetHitAI(10000);
+        foreach (var e in Play.Enemies()) e.GetHitAI(10000);
         play.Do("wait 2");
         Assert.Equal(System.Math.Min(100, hp + 2), StickmanControl.HP, 0);
         Assert.True(Controll_map.instance.SL_EnemyOnline <= 10);
@@ -159,9 +153,9 @@ public class MatchTests
         using var play = Match();
         PlayerPrefs.SetInt("expsave", 0);
         play.Do("wait 3");
-        var enemy = Enemies().FirstOrDefault();
-        for (int i = 0; i < 20 && enemy == null; i++) { play.Do("wait 0.5"); enemy = Enemies().FirstOrDefault(); }
-        Vector3 p = Player.transform.position;
+        var enemy = Play.Enemies().FirstOrDefault();
+        for (int i = 0; i < 20 && enemy == null; i++) { play.Do("wait 0.5"); enemy = Play.Enemies().FirstOrDefault(); }
+        Vector3 p = Play.Player.transform.position;
         enemy.transform.position = p + new Vector3(-3, 0);
         float hp = enemy.HP;
         play.Do("touch 0 576", "wait 0.3");
@@ -176,7 +170,7 @@ public class MatchTests
         Assert.InRange(amount, 2, 7);
 
         // the player walks into the coin, which flies to the counter
-        play.Do(coin.transform.position.x > Player.transform.position.x ? "axis axis1 1" : "axis axis1 -1");
+        play.Do(coin.transform.position.x > Play.Player.transform.position.x ? "axis axis1 1" : "axis axis1 -1");
         for (int i = 0; i < 40 && Scrpit_Coin.instance.coin == 0; i++) play.Do("wait 0.1");
         play.Do("axis axis1 0");
         Assert.Equal(amount, Scrpit_Coin.instance.coin);
@@ -205,7 +199,7 @@ public class MatchTests
         int waves = game.slwaveJson.Count;
         for (int i = 0; i < 400 && !Play.Shown("objWIn0"); i++)
         {
-            foreach (var e in Enemies()) e.GetHitAI(10000);
+            foreach (var e in Play.Enemies()) e.GetHitAI(10000);
             StickmanControl.HP = 100;
             play.Do("wait 0.5");
         }
@@ -225,8 +219,8 @@ public class MatchTests
         LoadingScene.instance.intWave = 2;
         PlayerPrefs.SetInt("WaveMap", 2);
         play.Do("call ClickControl.ClickHome 2", "wait 4.5");
-        for (int i = 0; i < 20 && Enemies().Count == 0; i++) play.Do("wait 0.5");
-        var enemy = Enemies()[0];
+        for (int i = 0; i < 20 && Play.Enemies().Count == 0; i++) play.Do("wait 0.5");
+        var enemy = Play.Enemies()[0];
         float baseHp = enemy.GetComponent<MoveAI>().idAI == 0 ? 30 : 45;
         Assert.Equal(baseHp + 40, enemy.HP, 2);
         Controll_game.instance.intWave = 3;
@@ -241,8 +235,8 @@ public class MatchTests
         play.Do("wait 0.1");
         LoadingScene.instance.intWave = 45;
         play.Do("call ClickControl.ClickHome 2", "wait 4.5");
-        for (int i = 0; i < 20 && Enemies().Count == 0; i++) play.Do("wait 0.5");
-        var enemy = Enemies()[0];
+        for (int i = 0; i < 20 && Play.Enemies().Count == 0; i++) play.Do("wait 0.5");
+        var enemy = Play.Enemies()[0];
         bool strong = enemy.GetComponent<MoveAI>().idAI == 1;
         enemy.GetHitAI(10000);
         var coin = Host.Objects().First(o => o.activeInHierarchy && o.GetComponent<Scrpit_Text>() != null);

@@ -53,6 +53,15 @@ public sealed class Play : IDisposable
         return Host.Objects().SelectMany(Host.Components).OfType<T>().FirstOrDefault();
     }
 
+    /// <summary>The enemies alive and started (their skin is set in Start).</summary>
+    public static System.Collections.Generic.List<StickmanAI> Enemies()
+    {
+        return Host.Objects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<StickmanAI>())
+            .Where(e => e != null && e.HP > 0 && e.anim_char.Skeleton.Skin != null).ToList();
+    }
+
+    public static GameObject Player { get { return GameObject.Find("Control_play"); } }
+
     public static string Text(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
 
     public static bool Shown(string name) { return GameObject.Find(name) != null; }
