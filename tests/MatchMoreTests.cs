@@ -51,6 +51,7 @@ public class MatchMoreTests
         StickmanControl.instance.GetHitPlay(30, 0, 0);
         Assert.Equal(100, StickmanControl.HP);
         play.Do("wait 6");
+        Assert.InRange(GameObject.Find("buttonAlpha0").GetComponent<UnityEngine.UI.Image>().fillAmount, 0.4f, 0.7f);
         Assert.False(Play.Shown("MachineGun"));
         Assert.False(Play.Shown("objBattu"));
 
@@ -208,6 +209,9 @@ public class MatchMoreTests
         {
             play.Do("wait 0.1");
             seen.Add((laser.sos.activeSelf ? "warn" : "") + (laser.lineLZ.activeSelf ? "fire" : ""));
+            // the warning beeps, the beam's loop sound plays while it fires
+            if (laser.sos.activeSelf) Assert.Equal("canhbao", controll_sound.instance.effectSourse.lastOneShot.name);
+            Assert.Equal(laser.lineLZ.activeSelf, controll_sound.instance.Itemlaze.isPlaying);
         }
         Assert.Equal(new HashSet<string> { "", "warn", "fire" }, seen);
 

@@ -112,7 +112,10 @@ public class MatchTests
     public void LaserBurnsWhileBothAimAxesAreHeldAndSpendsAShotASecond()
     {
         using var play = Match("key B", "key B", "call ClickControl.clickGun 1", "call scrpit_setting.clickcontrollJoy 1");
-        play.Do("wait 2.5", "axis Horizontal2 1", "axis Vertical2 0.2", "wait 0.5");
+        float x = Play.Player.transform.position.x;
+        play.Do("wait 2.5", "axis Horizontal -1", "wait 0.5", "axis Horizontal 0");
+        Assert.True(Play.Player.transform.position.x < x - 2);
+        play.Do("axis Horizontal2 1", "axis Vertical2 0.2", "wait 0.5");
         Assert.True(Play.Shown("hethongvukhi4"));
         Assert.Equal("21", Play.Text("Txt_SlDan"));
         play.Do("wait 1");
