@@ -172,9 +172,9 @@ namespace UnityEngine
         }
 
         /// <summary>Overlap of the shapes swept over their last step, so that fast bullets don't pass through.</summary>
-        static bool Touch(Collider2D a, Collider2D b, float margin)
+        static bool Touch(Collider2D a, Rigidbody2D ra, Collider2D b, Rigidbody2D rb, float margin)
         {
-            Vector2 ma = a.body ? a.body.moved : Vector2.zero, mb = b.body ? b.body.moved : Vector2.zero;
+            Vector2 ma = ra ? ra.moved : Vector2.zero, mb = rb ? rb.moved : Vector2.zero;
             if (ma == Vector2.zero && mb == Vector2.zero) return Overlap(a, b, margin);
             Vector2 ca = a.Center() - ma / 2, cb = b.Center() - mb / 2;
             Vector2 ha = a.Half() + new Vector2(Math.Abs(ma.x), Math.Abs(ma.y)) / 2, hb = b.Half() + new Vector2(Math.Abs(mb.x), Math.Abs(mb.y)) / 2;
@@ -192,7 +192,9 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var cols = Colliders();
-            var bodies = cols.Select(c => c.body).Concat(Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy && Engine.IsLive(o))
+            // each collider's body, looked up once a step (the pair loops below are hot)
+            var bodyOf = cols.ToDictionary(c => c, c => c.body);
+            var bodies = cols.Select(c => bodyOf[c]).Concat(Engine.objects.Where(o => !o.destroyed && o.activeInHierarchy && Engine.IsLive(o))
                              .Select(o => o.GetComponent<Rigidbody2D>())).Where(b => b).Distinct().ToList();
             foreach (var b in bodies)
             {
@@ -204,7 +206,7 @@ namespace UnityEngine
                     b.velocity = b.velocity + gravity * b.gravityScale * dt + b.force / Math.Max(b.mass, 0.0001f) * dt;
                 b.force = Vector2.zero;
                 float oldBottom = float.MaxValue;
-                var own = cols.Where(c => c.body == b && !c.isTrigger).ToList();
+                var own = cols.Where(c => bodyOf[c] == b && !c.isTrigger).ToList();
                 foreach (var c in own) oldBottom = Math.Min(oldBottom, c.Center().y - c.Half().y);
                 b.moved = b.velocity * dt;
                 b.transform.position = b.transform.position + (Vector3)b.moved;
@@ -212,12 +214,12 @@ namespace UnityEngine
                 foreach (var solid in cols)
                 {
                     if (solid.isTrigger) continue;
-                    var sb = solid.body;
+                    var sb = bodyOf[solid];
                     if (sb == b || (sb && sb.bodyType == RigidbodyType2D.Dynamic)) continue;
                     foreach (var c in own) Resolve(b, c, solid, oldBottom);
                 }
             }
-            Contacts(Colliders());
+            Contacts(cols, bodyOf);
         }
 
         static void Resolve(Rigidbody2D b, Collider2D c, Collider2D solid, float oldBottom)
@@ -247,7 +249,7 @@ namespace UnityEngine
             }
         }
 
-        static void Contacts(List<Collider2D> cols)
+        static void Contacts(List<Collider2D> cols, Dictionary<Collider2D, Rigidbody2D> bodyOf)
         {
             var now = new HashSet<(Collider2D, Collider2D)>();
             var calls = new List<Action>();
@@ -255,10 +257,10 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider2D a = cols[i], b = cols[j];
-                    Rigidbody2D ra = a.body, rb = b.body;
+                    Rigidbody2D ra = bodyOf[a], rb = bodyOf[b];
                     if ((!ra && !rb) || (ra && ra == rb)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!Touch(a, b, trigger ? 0 : 0.02f)) continue;
+                    if (!Touch(a, ra, b, rb, trigger ? 0 : 0.02f)) continue;
                     var key = (a, b);
                     now.Add(key);
                     bool fresh = !contacts.Contains(key);
