@@ -51,7 +51,7 @@ public static class Program
                 default: Console.WriteLine("unknown command: " + w[0]); break;
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is TargetParameterCountException)
         {
             Console.WriteLine("bad command: " + line);
         }
