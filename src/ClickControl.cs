@@ -95,7 +95,7 @@ public class ClickControl : MonoBehaviour {
 						}
 					} else {
 						Debug.Log("mua vip de");
-						controllUpdate.instance.CoinHPUpChar.text = ((skin_buyone.coinUpdateChar)+(skin_buyone.coinUpdateChar* skin_buyone.lv_Char * 50/100)).ToString(); //show coin update
+						controllUpdate.instance.CoinHPUpChar.text = skin_buyone.coinCharBuy.ToString(); //show coin update
 						controllUpdate.instance.txtUpdate.text = "BUY";
 					}
 					Debug.Log("het me tien roi, nap tien de" + charss);
@@ -511,37 +511,50 @@ public void clickShop(int a){
 }
 	public void Daily(int a){
 		controll_sound.Play2D (EffectName.button_click, 0); //tao am thanh update
-		Controll_Home.instance.LVDay++;
-		PlayerPrefs.SetInt ("Daily_day", Controll_Home.instance.LVDay);
-		PlayerPrefs.Save ();
 		int x = 0;
+		UnityEngine.Events.UnityAction rewarded = () => { //after the row's reward is paid
+			Controll_Home.instance.LVDay++;
+			PlayerPrefs.SetInt ("Daily_day", Controll_Home.instance.LVDay);
+			PlayerPrefs.Save ();
+			controllUpdate.instance.DailyCoin [0].SetActive (true);
+			controllUpdate.instance.DailyCoin [1].GetComponent<Text>().text = x.ToString();
+			Scrpit_Coin.instance.saveCoin ();
+			SaveLoad saving = new SaveLoad ();
+			saving.saveDay ();
+			StartCoroutine (dailyoff (0.5f));
+			Invoke ("offDailyCoin", 3f);
+		};
 		if (a == 0) {
 	    UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
 	      	watchEvent.AddListener(() => { //set event khi win
-				Scrpit_Coin.instance.coin += 50 * controllUpdate.instance.DoubleDaily;
+				Scrpit_Coin.instance.coin += 100 * controllUpdate.instance.DoubleDaily;
 				x = 100 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 1) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
 	      	watchEvent.AddListener(() => { //set event khi win
-				Scrpit_Coin.instance.coin += 100 * controllUpdate.instance.DoubleDaily;
+				Scrpit_Coin.instance.coin += 200 * controllUpdate.instance.DoubleDaily;
 				x = 200 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 2) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
 	      	watchEvent.AddListener(() => { //set event khi win
-				Scrpit_Coin.instance.coin += 200 * controllUpdate.instance.DoubleDaily;
+				Scrpit_Coin.instance.coin += 300 * controllUpdate.instance.DoubleDaily;
 				x = 300 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 3) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
 	      	watchEvent.AddListener(() => { //set event khi win
-				Scrpit_Coin.instance.coin += 300 * controllUpdate.instance.DoubleDaily;
+				Scrpit_Coin.instance.coin += 400 * controllUpdate.instance.DoubleDaily;
 				x = 400 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 4) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
@@ -549,6 +562,7 @@ public void clickShop(int a){
 				Scrpit_Coin.instance.coin += 500 * controllUpdate.instance.DoubleDaily;
 				x = 500 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 5) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
@@ -556,21 +570,17 @@ public void clickShop(int a){
 				Scrpit_Coin.instance.coin += 600 * controllUpdate.instance.DoubleDaily;
 				x = 600 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		} else if (a == 6) {
 			UnityEngine.Events.UnityEvent watchEvent = new UnityEngine.Events.UnityEvent();
 	      	watchEvent.AddListener(() => { //set event khi win
 				Scrpit_Coin.instance.coin += 700 * controllUpdate.instance.DoubleDaily;
+				x = 700 * controllUpdate.instance.DoubleDaily;
 			});
+			watchEvent.AddListener(rewarded);
 			BridgeController.instance.ShowRewardedAd(watchEvent);
 		}
-		controllUpdate.instance.DailyCoin [0].SetActive (true);
-		controllUpdate.instance.DailyCoin [1].GetComponent<Text>().text = x.ToString();
-		Scrpit_Coin.instance.saveCoin ();
-		SaveLoad saving = new SaveLoad ();
-		saving.saveDay ();
-		StartCoroutine (dailyoff (0.5f));
-		Invoke ("offDailyCoin", 3f);
 	}
 
 	private void offDailyCoin(){
@@ -599,19 +609,19 @@ public void clickShop(int a){
 		PlayerPrefs.Save ();
 		int x = 0;
 		if (a == 0) {
-			Scrpit_Coin.instance.coin += 50 * controllUpdate.instance.DoubleDaily;
+			Scrpit_Coin.instance.coin += 100 * controllUpdate.instance.DoubleDaily;
 			x = 100 * controllUpdate.instance.DoubleDaily;
 			Debug.Log ("ngay " + a);
 		} else if (a == 1) {
-			Scrpit_Coin.instance.coin += 100 * controllUpdate.instance.DoubleDaily;
+			Scrpit_Coin.instance.coin += 200 * controllUpdate.instance.DoubleDaily;
 			x = 200 * controllUpdate.instance.DoubleDaily;
 			Debug.Log ("ngay " + a);
 		} else if (a == 2) {
-			Scrpit_Coin.instance.coin += 200 * controllUpdate.instance.DoubleDaily;
+			Scrpit_Coin.instance.coin += 300 * controllUpdate.instance.DoubleDaily;
 			x = 300 * controllUpdate.instance.DoubleDaily;
 			Debug.Log ("ngay " + a);
 		} else if (a == 3) {
-			Scrpit_Coin.instance.coin += 300 * controllUpdate.instance.DoubleDaily;
+			Scrpit_Coin.instance.coin += 400 * controllUpdate.instance.DoubleDaily;
 			x = 400 * controllUpdate.instance.DoubleDaily;
 			Debug.Log ("ngay " + a);
 		} else if (a == 4) {
@@ -624,6 +634,7 @@ public void clickShop(int a){
 			Debug.Log ("ngay " + a);
 		} else if (a == 6) {
 			Scrpit_Coin.instance.coin += 700 * controllUpdate.instance.DoubleDaily;
+			x = 700 * controllUpdate.instance.DoubleDaily;
 		}
 		controllUpdate.instance.DailyCoin [0].SetActive (true);
 		controllUpdate.instance.DailyCoin [1].GetComponent<Text>().text = x.ToString();

@@ -122,11 +122,9 @@ public class Controll_Home : MonoBehaviour {
         int thangmoi = System.DateTime.Now.Month;
         int namymoi = System.DateTime.Now.Year;
         System.DateTime dt = Controll_Home.time_Day;
-        System.TimeSpan ts = System.DateTime.Now - dt;
+        System.TimeSpan ts = System.DateTime.Now.Date - dt.Date;
         int songay = ts.Days;
-        // Compares only the day of the month. A save from the same date in another month counts as
-        // the same day.
-        if (dt.Day != ngaymoi) {
+        if (dt.Day != ngaymoi || dt.Month != thangmoi || dt.Year != namymoi) {
             Controll_Home.hasFile = false;
             PlayerPrefs.SetInt("Checknhanqua", 2);
             UnityEngine.Debug.Log(dt.Day + "_" + ngaymoi);
@@ -138,7 +136,7 @@ public class Controll_Home : MonoBehaviour {
             if (songay > 1) {
                 PlayerPrefs.SetInt("Daily_day", LVDay);
                 PlayerPrefs.Save();
-                Bonus_game(LVx1);
+                Bonus_game(LVDay);
             }
             else {
                 Bonus_game(LVx1);
@@ -151,7 +149,6 @@ public class Controll_Home : MonoBehaviour {
     public void Bonus_game(int Dayx) {
         controll_sound.Play2D(EffectName.daily);
         OBJ_Daily.SetActive(true);
-        controll_sound.Play2D(EffectName.daily);
         LVDay = Dayx;
         for (int i = 0; i < obj_nenden.Length; i++) {
             if (i == LVDay) {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
 using UnityEngine;
@@ -57,10 +58,15 @@ public class SaveLoad
         if (File.Exists(destination))
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder<save_inforVKX>();
 
             FileStream file = File.Open(Application.persistentDataPath + "/save_OpenVK.txt", FileMode.Open);
 
-            saveBuyVks = bf.Deserialize(file) as List<save_inforVKX>;
+            try {
+                saveBuyVks = bf.Deserialize(file) as List<save_inforVKX>;
+            } catch (SerializationException) {
+                // a damaged save file is skipped: the shop keeps what it has
+            }
 
             file.Close();
         }
@@ -100,10 +106,15 @@ public class SaveLoad
         if (File.Exists(destination))
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder<save_inforCharX>();
 
             FileStream file = File.Open(Application.persistentDataPath + "/save_OpenCHar.txt", FileMode.Open);
 
-            saveBuyChars = bf.Deserialize(file) as List<save_inforCharX>;
+            try {
+                saveBuyChars = bf.Deserialize(file) as List<save_inforCharX>;
+            } catch (SerializationException) {
+                // a damaged save file is skipped: the shop keeps what it has
+            }
 
             file.Close();
         }
@@ -146,3 +157,15 @@ public class SaveLoad
         }
     }
 }
+
+// The save files hold only the shop's own list, so no other type is created from them.
+class SaveBinder<T> : SerializationBinder
+{
+    public override Type BindToType(string assemblyName, string typeName)
+    {
+        if (typeName == typeof(T).FullName) return typeof(T);
+        if (typeName == typeof(List<T>).FullName) return typeof(List<T>);
+        throw new SerializationException("not a save type: " + typeName);
+    }
+}
+

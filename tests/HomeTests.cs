@@ -75,6 +75,14 @@ public class HomeTests
         play.Start();
         play.Do("wait 0.1");
         Assert.False(Play.Shown("OBJ_Daily"));
+
+        // a missed calendar day starts the row again, even within 48 hours
+        File.WriteAllText(Path.Combine(play.SaveDir, "save_Day.txt"), DateTime.Today.AddDays(-1).AddSeconds(-1).ToString());
+        PlayerPrefs.SetInt("Daily_day", 2);
+        play.Start();
+        play.Do("wait 0.1", "click sprite_dailyAll");
+        Assert.Equal(400, Scrpit_Coin.instance.coin);
+        Assert.Equal(1, PlayerPrefs.GetInt("Daily_day"));
     }
 
     [Fact]
@@ -83,7 +91,7 @@ public class HomeTests
         using var play = new Play();
         play.Do("wait 0.1", "call ClickControl.endDaily 1", "wait 0.1");
         Assert.Contains("rewarded ad", play.Output());
-        Assert.Equal(100, Scrpit_Coin.instance.coin);
+        Assert.Equal(200, Scrpit_Coin.instance.coin);
         Assert.Equal("200", Play.Text("DailyCoin1"));
         Assert.Equal(1, PlayerPrefs.GetInt("Daily_day"));
         play.Do("wait 0.5");

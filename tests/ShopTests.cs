@@ -47,6 +47,14 @@ public class ShopTests
         Assert.Equal("IN USE", Play.Text("txt_Buy1"));
         Assert.Equal("130", Play.Text("txt_HP"));
         Assert.Equal(200, Scrpit_Coin.instance.coin);
+
+        // a save file holding another list than its own is refused, not loaded
+        File.Copy(Path.Combine(play.SaveDir, "save_OpenCHar.txt"), Path.Combine(play.SaveDir, "save_OpenVK.txt"), true);
+        play.Start();
+        play.Do("wait 0.1");
+        Assert.Empty(Host.errors);
+        Assert.Equal("IN USE", Play.Text("txt_BuyGun0"));
+        Assert.Equal("IN USE", Play.Text("txt_Buy1"));
     }
 
     [Fact]
