@@ -23,9 +23,9 @@ public class AIPath : MonoBehaviour
         else
         {
             // When nothing lies within one step, any lower point is accepted. If no lower point
-            // exists at all, listNew is empty and indexing it throws.
+            // exists at all, the first waypoint is kept.
             listNew = lstPoint.Where(s => s.transform.position.y <= t.transform.position.y).OrderBy(s => Vector2.Distance(s.transform.position, t.transform.position) + Vector2.Distance(s.transform.position, t2.transform.position)).ToList();
-            first = listNew[0];
+            if (listNew.Count > 0) first = listNew[0];
         }
         return first.transform.position;
     }
@@ -35,15 +35,15 @@ public class AIPath : MonoBehaviour
         if (dir == 1)
         {
             // dir 1 means descending: it takes the nearest point at least minHighCheck below p.
-            // First throws if there is none.
-            first = lstPoint.Where(s => s.transform.position.y <= p.y - minHighCheck).OrderBy(s => Vector2.Distance(s.transform.position, p)).First();
+            // With none, p itself is returned.
+            first = lstPoint.Where(s => s.transform.position.y <= p.y - minHighCheck).OrderBy(s => Vector2.Distance(s.transform.position, p)).FirstOrDefault();
         }
         else
         {
-            first = lstPoint.Where(s => s.transform.position.y >= p.y + minHighCheck).OrderBy(s => Vector2.Distance(s.transform.position, p)).First();
+            first = lstPoint.Where(s => s.transform.position.y >= p.y + minHighCheck).OrderBy(s => Vector2.Distance(s.transform.position, p)).FirstOrDefault();
         }
 
-        return first.transform.position;
+        return first == null ? p : first.transform.position;
     }
 
     public static List<Vector3> GetListPos(Transform t,Transform t2)

@@ -334,8 +334,7 @@ public class MoveAI : CanPoolObject
 		}
 		IsOnGround();
 		// The 0.5 travel threshold keeps the frame right after take-off, still touching ground,
-		// from ending the jump at once. posStartJump is set only on hole jumps, so other jumps
-		// compare against the last hole-jump start.
+		// from ending the jump at once. Every jump sets posStartJump at take-off.
 		if (onGround && jumping && Vector3.Distance(base.transform.position, posStartJump) >= 0.5f)
 		{
 			jumping = false;
@@ -442,6 +441,7 @@ public class MoveAI : CanPoolObject
 						// Example: forceJump 7.1 and a box top 1.5 above the feet give 7.1 + 0.5 =
 						// 7.6.
 						rigid.AddForce(new Vector2(jumpDirect2.x * dirForUp, jumpDirect2.y).normalized * (forceJump + force2 / 3f), ForceMode2D.Impulse);
+						posStartJump = base.transform.position;
 						jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = this.transform.position;
@@ -476,6 +476,7 @@ public class MoveAI : CanPoolObject
 						num2 = num4 / 2f;
 						rigid.velocity = new Vector2(0f, 0f);
 						rigid.AddForce(new Vector2(num3 * dirForUp, 1f).normalized * (forceJump + num2), ForceMode2D.Impulse);
+						posStartJump = base.transform.position;
 						jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = this.transform.position;
@@ -559,6 +560,7 @@ public class MoveAI : CanPoolObject
 						float force = 0f;
 						Vector2 jumpDirect = GetJumpDirect(base.transform.position, base.transform.right * (float)dirForDown, out force);
 						rigid.AddForce(new Vector2(jumpDirect.x * dirForDown, jumpDirect.y).normalized * (forceJump + force / 3f), ForceMode2D.Impulse);
+						posStartJump = base.transform.position;
 						jumping = true;
 						return;
 					}
@@ -603,6 +605,7 @@ public class MoveAI : CanPoolObject
 						float force3 = 0f;
 						Vector2 jumpDirect3 = GetJumpDirect(base.transform.position, base.transform.right * (float)dir, out force3);
 						rigid.AddForce(new Vector2(jumpDirect3.x * dir, jumpDirect3.y).normalized * (forceJump + force3 / 3f), ForceMode2D.Impulse);
+						posStartJump = base.transform.position;
 						jumping = true;
 						return;
 					}
@@ -754,12 +757,11 @@ public class MoveAI : CanPoolObject
         if (raycastHit2D.collider != null && raycastHit2D.transform.GetComponent<CircleCollider2D>() != null)
         {
             float radius = raycastHit2D.collider.gameObject.GetComponent<CircleCollider2D>().radius;
-            return raycastHit2D.transform.GetComponent<CircleCollider2D>().offset.y / 2 + raycastHit2D.transform.position.y + raycastHit2D.collider.gameObject.GetComponent<CircleCollider2D>().offset.y;
+            return radius + raycastHit2D.transform.position.y + raycastHit2D.collider.gameObject.GetComponent<CircleCollider2D>().offset.y;
         }
 
-        // A return of 0 (no hit, or an unsupported collider) makes the caller's height |0 - y|, so
-        // the jump force then depends on the enemy's own world y.
-        return 0;
+        // No hit, or an unsupported collider: the height above pos is taken as 0.
+        return pos.y;
     }
 
     private Vector2 GetJumpDirect(Vector3 pos, Vector3 dir, out float force)
@@ -797,9 +799,8 @@ public class MoveAI : CanPoolObject
                 float num4 = (radius + offset2.y + trans.position.y - base.transform.position.y) / 3f;
                 return new Vector2(num3, num4);
             }
-            // Fallback for a compound object: it reads the first child's box. GetChild(0) throws
-            // if the hit transform has no children.
-            if (trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
+            // Fallback for a compound object: it reads the first child's box.
+            if (trans.childCount > 0 && trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
             {
                 BoxCollider2D component = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
                 Vector2 size2 = component.size;
@@ -842,7 +843,7 @@ public class MoveAI : CanPoolObject
                 float num4 = (radius + offset2.y + trans.position.y - base.transform.position.y) / 3f;
                 return new Vector2(num3, num4);
             }
-            if (trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
+            if (trans.childCount > 0 && trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
             {
                 BoxCollider2D component = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
                 Vector2 size2 = component.size;

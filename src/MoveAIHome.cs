@@ -584,6 +584,7 @@ public class MoveAIHome : MonoBehaviour
                         // height above the bot. For example, a top 1.5 above with forceJump 7.1
                         // gives 7.1 + 0.5 = 7.6.
                         rigid.AddForce(new Vector2(DirAfrer.x * dirForUp, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                        posStartJump = transform.position;
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = transform.position;
@@ -622,6 +623,7 @@ public class MoveAIHome : MonoBehaviour
                         force = height / 2;
                         rigid.velocity = new Vector2(0, 0);
                         rigid.AddForce(new Vector2(distance * dirForUp, 1).normalized * (forceJump + force), ForceMode2D.Impulse);
+                        posStartJump = transform.position;
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = transform.position;
@@ -629,7 +631,7 @@ public class MoveAIHome : MonoBehaviour
                         return;
 
                     }
-                    // Hole jumps record posStartJump so the landing test in the next frames
+                    // Jumps record posStartJump so the landing test in the next frames
                     // measures from the take-off point.
                     if (checkHole)
                     {
@@ -750,6 +752,7 @@ public class MoveAIHome : MonoBehaviour
                             Vector2 DirAfrer = GetJumpDirect(transform.position, transform.right * dirForDown, out force);
 
                             rigid.AddForce(new Vector2(DirAfrer.x * dirForDown, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                            posStartJump = transform.position;
                             jumping = true;
                             return;
                         }
@@ -815,6 +818,7 @@ public class MoveAIHome : MonoBehaviour
                                 Vector2 DirAfrer = GetJumpDirect(transform.position, transform.right * dir, out force);
 
                                 rigid.AddForce(new Vector2(DirAfrer.x * dir, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                                posStartJump = transform.position;
                                 jumping = true;
                                 return;
                             }
@@ -1024,7 +1028,8 @@ public class MoveAIHome : MonoBehaviour
 
     /// <summary>
     /// World y of the top of the object found ahead at 1.7 to 2.7 units up: position.y + offset.y +
-    /// half the box height. Scale is not applied. Returns 0 when nothing is found.
+    /// half the box height, or the radius for a circle. Scale is not applied. Returns pos.y (no
+    /// height) when nothing is found.
     /// </summary>
     float GetBoxHeight(Vector3 pos, Vector3 dir)
     {
@@ -1048,14 +1053,14 @@ public class MoveAIHome : MonoBehaviour
                 if (boxHit.gameObject.GetComponent<CircleCollider2D>() != null)
                 {
 
-                    float height = boxHit.gameObject.GetComponent<CircleCollider2D>().offset.y / 2 + resultUp.transform.position.y
+                    float height = boxHit.gameObject.GetComponent<CircleCollider2D>().radius + resultUp.transform.position.y
                     + resultUp.collider.gameObject.GetComponent<CircleCollider2D>().offset.y;
                     return height;
                 }
             }
 
         }
-        return 0;
+        return pos.y;
     }
 
     /// <summary>
@@ -1107,9 +1112,8 @@ public class MoveAIHome : MonoBehaviour
                     return new Vector2(distance, height);
                 }
 
-                // This branch requires the hit object to have at least one child. GetChild(0)
-                // throws otherwise.
-                if (boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
+                // This branch reads the first child's box, when the hit object has one.
+                if (boxHit.transform.childCount > 0 && boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
                 {
 
                     BoxCollider2D collider = boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
@@ -1174,7 +1178,7 @@ public class MoveAIHome : MonoBehaviour
                     return new Vector2(distance, height);
                 }
 
-                if (boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
+                if (boxHit.transform.childCount > 0 && boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
                 {
 
                     BoxCollider2D collider = boxHit.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();

@@ -278,25 +278,25 @@ public class StickmanAI : CanPoolObject
             HP = HP - dame;
             xxtxt = PoolsControll.GetObjectPool(controll.textDame);
             xxtxt.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
+            if (damex < 1)
+            {
+                xxtxt.GetComponent<TextMesh>().text = dautru + 1;
+            }
+            else
+            {
+                xxtxt.GetComponent<TextMesh>().text = dautru + (int)damex;
+
+            }
 
             if (HP <= 0)
             {
-                // Type 0 awards exp; other types give no score but still show the damage number.
+                // Type 0 awards exp; other types give no score.
                 if (loaiSatthuong == 0)
                 {
                     controll.ScoreIngame(expAI);
                 }
                 else
                 {
-                    if (damex < 1)
-                    {
-                        xxtxt.GetComponent<TextMesh>().text = dautru + 1;
-                    }
-                    else
-                    {
-                        xxtxt.GetComponent<TextMesh>().text = dautru + (int)damex;
-
-                    }
                     controll.ScoreIngame(0);
                 }
 

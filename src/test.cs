@@ -26,7 +26,7 @@ public class test : MonoBehaviour
 
     private void Update()
     {
-        // Within distanceStop the follower stands still and any pending path is dropped.
+        // Within distanceStop the follower stands still and any pending path and jump are dropped.
         float distance = Vector3.Distance(transform.position, target.transform.position);
         dir = target.transform.position.x >= transform.position.x ? 1 : -1;
         if (distance > distanceStop)
@@ -95,13 +95,14 @@ public class test : MonoBehaviour
                 _velocity += Time.deltaTime * _gravity;
             }
 
-            // The velocity is scaled by speedMove here, so a jump velocity from SetVelocityToJump
-            // covers its arc faster than the timeToJump it was solved for.
-            transform.position += Time.deltaTime * _velocity * speedMove;
+            // Walking is scaled by speedMove; a jump keeps the velocity SetVelocityToJump solved for
+            // its timeToJump under _gravity.
+            transform.position += Time.deltaTime * _velocity * (isJumping ? 1 : speedMove);
         }
         else
         {
             lstPosFollow.Clear();
+            isJumping = false;
         }
     }
 

@@ -223,12 +223,14 @@ public class MatchMoreTests
         var roll = Prop("rollingItem");
         var enemy = AnEnemy(play);
         float hp = enemy.HP;
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < 40 && enemy.HP == hp; i++)
         {
             enemy.transform.position = roll.transform.position + new Vector3(0, -0.5f);
             Host.Frame();
         }
         Assert.True(enemy.HP < hp);
+        // a hit that does not kill shows its damage too
+        Assert.Contains(Host.Objects(), o => o.activeInHierarchy && o.name == "textDame(Clone)" && o.GetComponent<TextMesh>().text == "-5");
     }
 
     [Fact]
@@ -251,5 +253,31 @@ public class MatchMoreTests
         play.Do("touch " + sx + " " + sy, "wait 0.5", "untouch", "wait 1");
         Assert.Null(link.transform.parent);
         Assert.True(link.transform.position.y < at.y - 2);
+
+        // from the platform the follower jumps down onto the waypoint below, then walks on
+        var walker = follower.GetComponent<test>();
+        Play.Player.transform.position = new Vector3(20, 2);
+        follower.position = new Vector3(4, 5.25f);
+        play.Do("wait 3");
+        Assert.Equal(2, follower.position.y, 2);
+        Assert.InRange(follower.position.x, 17, 19);
+        // the player comes close mid-jump, then goes away again
+        follower.position = new Vector3(4, 5.25f);
+        for (int i = 0; i < 50 && !walker.isJumping; i++) Host.Frame();
+        Host.Frame();
+        Play.Player.transform.position = follower.position;
+        Host.Frame();
+        Play.Player.transform.position = new Vector3(20, 2);
+        play.Do("wait 4");
+        Assert.Equal(2, follower.position.y, 2);
+        Assert.InRange(follower.position.x, 17, 19);
+
+        // a follower below the lowest waypoint, or a player below them all, still plans its way
+        follower.position = new Vector3(10, 0.5f);
+        play.Do("wait 2");
+        foreach (var point in AIPath.instance.lstPoint) point.transform.position += new Vector3(0, 0.5f);
+        follower.position = new Vector3(4, 5.25f);
+        play.Do("wait 2");
+        Assert.Empty(Host.errors);
     }
 }

@@ -150,6 +150,49 @@ public class MatchTests
         Assert.True(Controll_map.instance.SL_EnemyOnline <= 10);
     }
 
+    /// <summary>The jump of an enemy or bot standing at feet under two ledges, `above` over its feet and 1.3 to each side.</summary>
+    static Vector2 LedgeJump(Component walker, Transform target, Vector3 feet, float above, bool round)
+    {
+        var ledges = new List<GameObject>();
+        foreach (float side in new[] { -1.3f, 1.3f })
+        {
+            var ledge = new GameObject("ledge") { layer = 9 };
+            ledge.transform.position = feet + new Vector3(side, above);
+            if (round) ledge.AddComponent<CircleCollider2D>().radius = 0.5f;
+            else ledge.AddComponent<BoxCollider2D>();
+            ledges.Add(ledge);
+        }
+        walker.transform.position = feet;
+        var body = walker.GetComponent<Rigidbody2D>();
+        body.velocity = Vector2.zero;
+        target.position = feet + new Vector3(-6, 7);
+        Host.Frame();
+        Vector2 v = body.velocity;
+        foreach (var ledge in ledges) Object.Destroy(ledge);
+        Host.Frame();
+        return new Vector2(Mathf.Abs(v.x), v.y);
+    }
+
+    [Fact]
+    public void EnemiesAndBotsJumpUnderALedgeByItsTopWhereverTheyStand()
+    {
+        using var play = new Play();
+        play.Do("wait 2");
+        // a round ledge and a square one with the same top give the same jump; a ledge over the
+        // height probe gives the same jump on the ground and on the platform
+        var bot = controllHomeAI.instance.AIobj.First(b => b.activeSelf).GetComponent<MoveAIHome>();
+        Assert.Equal(LedgeJump(bot, bot.target, new Vector3(-20, 0), 3, false), LedgeJump(bot, bot.target, new Vector3(-17, 0), 3, true));
+        Assert.Equal(LedgeJump(bot, bot.target, new Vector3(-14, 0), 3.3f, false), LedgeJump(bot, bot.target, new Vector3(-8, 3.25f), 3.3f, false));
+
+        play.Do("call ClickControl.ClickHome 2", "wait 1");
+        for (int i = 0; i < 40 && Play.Enemies().Count == 0; i++) play.Do("wait 0.25");
+        var enemy = Play.Enemies()[0].GetComponent<MoveAI>();
+        var player = Play.Player.transform;
+        Assert.Equal(LedgeJump(enemy, player, new Vector3(-9, 2), 3, false), LedgeJump(enemy, player, new Vector3(-5, 2), 3, true));
+        Assert.Equal(LedgeJump(enemy, player, new Vector3(-1, 2), 3.3f, false), LedgeJump(enemy, player, new Vector3(4, 5.25f), 3.3f, false));
+        Assert.Empty(Host.errors);
+    }
+
     [Fact]
     public void ABulletKillDropsACoinAndGivesScoreAndExperience()
     {
