@@ -115,7 +115,6 @@ public class LoadingScene : MonoBehaviour
             t = Mathf.Clamp01(t - Time.deltaTime / timeFade);
             if (instance.fadeImage)
                 instance.fadeImage.GetComponent<Image>().color = new Color(color.r, color.g, color.b, t);
-            yield return new WaitForEndOfFrame();
         }
     }
     public static void LoadThisScene()

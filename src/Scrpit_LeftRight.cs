@@ -19,7 +19,7 @@ public class Scrpit_LeftRight : CanPoolObject
 	//speed
 	public float speed;
 
-	private List<Vector3> lstPosMoving;
+	private List<Transform> lstPosMoving;
 	private int indexMoving;
 
 	private Transform _tranform;
@@ -45,10 +45,10 @@ public class Scrpit_LeftRight : CanPoolObject
 			}
 		}
 
-		lstPosMoving = new List<Vector3>();
+		lstPosMoving = new List<Transform>();
 		foreach (Transform item in transform.Find("movingPos"))
 		{
-			lstPosMoving.Add(item.transform.position);
+			lstPosMoving.Add(item.transform);
 		}
 	}
 
@@ -66,6 +66,7 @@ public class Scrpit_LeftRight : CanPoolObject
 			trapType = TrapType.rotate;		
 			pos += new Vector3(UnityEngine.Random.Range(-3,3), UnityEngine.Random.Range(-3, 3));
 			rightToLeft = UnityEngine.Random.Range(0,2)==1;
+			dir = rightToLeft ? -1 : 1;
         	speed = UnityEngine.Random.Range(0.3f,2.0f);
 			this.transform.Rotate(new Vector3(0,0,UnityEngine.Random.Range(0, 360)));
 		} else if (giatri == 2)
@@ -87,10 +88,10 @@ public class Scrpit_LeftRight : CanPoolObject
 		{
 			if (lstPosMoving.Count>0 && indexMoving <= lstPosMoving.Count-1)
 			{
-				_tranform.position = Vector3.MoveTowards(_tranform.position, lstPosMoving[indexMoving], speed * Time.deltaTime);
+				_tranform.position = Vector3.MoveTowards(_tranform.position, lstPosMoving[indexMoving].position, speed * Time.deltaTime);
 
 				//if we are in the position, we will move to the next position
-				if (_tranform.position == lstPosMoving[indexMoving])
+				if (_tranform.position == lstPosMoving[indexMoving].position)
 				{
 					indexMoving++;
 					

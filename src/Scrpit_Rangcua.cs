@@ -16,14 +16,14 @@ public class Scrpit_Rangcua : MonoBehaviour {
 		if (!dameDie)
 		if (laze)
 		{
-			damevc = 10 * (PlayerPrefs.GetInt("WaveMap") + 1) * Time.deltaTime;
+			damevc = 10 * (PlayerPrefs.GetInt("WaveMap") + 1);
 		}
 		else
 		{
-			damevc = 5 * (PlayerPrefs.GetInt("WaveMap") + 1) * Time.deltaTime;
+			damevc = 5 * (PlayerPrefs.GetInt("WaveMap") + 1);
 
 		}else
-		damevc = 50000  * Time.deltaTime; 
+		damevc = 50000; 
 	}
 	
 	// Update is called once per frame
@@ -35,11 +35,11 @@ public class Scrpit_Rangcua : MonoBehaviour {
     {
         if (other.tag == this.otherTag[0])
 		{
-			other.gameObject.GetComponent<StickmanControl>().GetHitPlay(damevc, 0, 0);
+			other.gameObject.GetComponent<StickmanControl>().GetHitPlay(damevc * Time.deltaTime, 0, 0);
 		}
         else if (other.tag == this.otherTag[1])
 		{
-			other.gameObject.GetComponent<StickmanAI>().HPdame(damevc, 1);
+			other.gameObject.GetComponent<StickmanAI>().HPdame(damevc * Time.deltaTime, 1);
 		}
     }
 }

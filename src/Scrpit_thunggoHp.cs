@@ -19,7 +19,7 @@ public class Scrpit_thunggoHp : MonoBehaviour {
     {
         hp -= Hpdame;
 		hpImg.localScale = new Vector3(hp/HpOld, 1, 1);
-		if (hp<0)
+		if (hp<=0)
 		{
 			Destroy(gameObject);
 		}

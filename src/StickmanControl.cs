@@ -424,6 +424,7 @@ public class StickmanControl : MonoBehaviour
                             huongHP();
                         }
                     }
+                    GunObj.rotation = Quaternion.Euler(_a);
 
                     Vector3 vectorToTarget = (touch - centerBody.transform.position);
                     // The gun is placed one world unit from the body centre, toward the aim point.
@@ -455,6 +456,11 @@ public class StickmanControl : MonoBehaviour
                         }
 
 
+                    }
+                    else
+                    {
+                        SpineChar.AnimationPlayerIdle();
+                        SpineShot = false;
                     }
                 }
                 else
@@ -523,9 +529,9 @@ public class StickmanControl : MonoBehaviour
                     }
                 }
             }
-            // The laser is turned off as soon as either aim axis reads zero, so the beam does not
-            // keep drawing after input stops.
-            if(inputVerticalGun == 0 || inputHorizontalGun == 0)
+            // The laser is turned off once both aim axes read zero, so the beam does not keep
+            // drawing after input stops.
+            if(inputVerticalGun == 0 && inputHorizontalGun == 0)
             {
                 if(loatSung == 2)
                 {
@@ -803,6 +809,7 @@ public class StickmanControl : MonoBehaviour
         GetHitPlay(0, 0 ,0);
         gameObject.transform.position = control.positionChar.transform.position;
         countBullet = countBulletOld;
+        countBulleted = 0;
         Txt_SlDan.text = countBullet.ToString();
         Controll_game.saveclose = false;
         Controll_game.savewin = false;

@@ -10,7 +10,7 @@ public class TouchDetect : MonoBehaviour
     public LayerMask outLayer;
     private Vector3 posMouse;
     Touch newTouch;
-    private int index;
+    private int index = -1;
     // Start is called before the first frame update
     void Start()
     {
@@ -41,30 +41,26 @@ public class TouchDetect : MonoBehaviour
 
                 if (Input.touches[i].phase == TouchPhase.Ended)
                 {
-                    // index holds a fingerId but is used here as a position in Input.touches, so
-                    // the two only match while fingers keep their order.
-                    if (index - 1 >= 0)
+                    // index holds the tracked finger's fingerId (-1: none), which ends here.
+                    if (Input.touches[i].fingerId == index)
                     {
-                        Vector3 posWolrd22 = Camera.main.ScreenToWorldPoint(Input.touches[index - 1].position);
+                        index = -1;
+                        Vector3 posWolrd22 = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
                         RaycastHit2D hit2 = Physics2D.Raycast(posWolrd22, Vector3.zero, 0.1f, outLayer);
                         if (hit2.collider == null)
                         {
                             Debug.Log(222);
-                            newTouch = Input.touches[index - 1];
+                            newTouch = Input.touches[i];
                             return;
                         }
                     }
                 }
                 else
                 {
-                    // An index past the current touch count falls back to 0.
-                    if (index <= Input.touches.Length - 1)
+                    // Only the finger that began outside outLayer is followed.
+                    if (Input.touches[i].fingerId == index)
                     {
-                        newTouch = Input.touches[index];
-                    }
-                    else
-                    {
-                        index = 0;
+                        newTouch = Input.touches[i];
                     }
                 }
             }

@@ -167,7 +167,7 @@ public class UIAnimation : MonoBehaviour
 
             while (running)
             {
-                float val = (diff / timeAlive) * Time.fixedDeltaTime;
+                float val = (diff / timeAlive) * Time.deltaTime;
                 transform.localScale += Vector3.one * dir * val * 3;
                 yield return new WaitForEndOfFrame();
                 v += val * dir * 3;
@@ -430,12 +430,12 @@ public class UIAnimation : MonoBehaviour
     }
     IEnumerator MoveToLocalZero()
     {
+        // posTarget is overwritten with the starting local position; each pass moves from there
+        // to local zero.
+        posTarget = transform.localPosition;
         do
         {
             Vector3 localPos = Vector3.zero;
-            // posTarget is overwritten with the current local position; the move always goes to
-            // local zero.
-            posTarget = transform.localPosition;
             transform.localPosition = posTarget;
             while (transform.localPosition != localPos)
             {
@@ -445,7 +445,7 @@ public class UIAnimation : MonoBehaviour
             }
 
         } while (isLoop);
-        // With isLoop set, later passes start at zero and end at once, so this line is never
+        // With isLoop set the passes repeat until the object is disabled, so this line is not
         // reached.
         gameObject.SetActive(false);
     }

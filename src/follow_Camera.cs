@@ -46,8 +46,8 @@ public class follow_Camera : MonoBehaviour
             var vel = xx - transform.position.x;
             
                 // The camera moves left only while at least half a screen from minX, and right
-                // only while that far from maxX. Distance includes y.
-                if ((Vector3.Distance(minX, desiredPosition)>= cameraHalfWidth) && vel < 0 || ((Vector3.Distance(desiredPosition, maxX)>=cameraHalfWidth) && vel > 0)) {
+                // only while that far from maxX, measured along x.
+                if ((Mathf.Abs(desiredPosition.x - minX.x)>= cameraHalfWidth) && vel < 0 || ((Mathf.Abs(maxX.x - desiredPosition.x)>=cameraHalfWidth) && vel > 0)) {
                     transform.position = desiredPosition;
                 }
         }
@@ -60,8 +60,7 @@ public class follow_Camera : MonoBehaviour
         maxX.z = transform.position.z;
 
         diemlz[0].transform.position = new Vector2(minX.x, minX.y);
-        // The second marker mirrors the first across x = 0, not at maxX.
-        diemlz[1].transform.position = new Vector2(-diemlz[0].transform.position.x, diemlz[0].transform.position.y);
+        diemlz[1].transform.position = new Vector2(maxX.x, maxX.y);
 
     }
 }

@@ -95,6 +95,22 @@ public class MatchTests
         Assert.Equal("20", Play.Text("Txt_SlDan"));
         Assert.False(Play.Shown("ObjTimeShot"));
         Assert.NotEqual(camX, Camera.main.transform.position.x);
+
+        // the gun turns toward the finger, and firing again after a stop plays the shot again
+        var control = StickmanControl.instance;
+        play.Do("touch 1200 100", "wait 0.1");
+        float low = control.GunObj.rotation.eulerAngles.z;
+        play.Do("axis axis1 0", "wait 0.1", "touch 1200 650");
+        Host.Frame();
+        Assert.Equal("attack_start1", control.anim_char.state.GetCurrent(0).AnimationName);
+        Assert.NotEqual(low, control.GunObj.rotation.eulerAngles.z, 0);
+        play.Do("untouch", "wait 0.1");
+
+        // high up near the left end the camera stops half a screen from the level's edge
+        var cam = Camera.main.transform;
+        for (int i = 0; i < 50; i++) { Play.Player.transform.position = new Vector3(2, 6); Host.Frame(); }
+        for (int i = 0; i < 300; i++) { Play.Player.transform.position = new Vector3(2 - i * 0.04f, 6); Host.Frame(); }
+        Assert.True(cam.position.x >= -11.3f + cam.GetComponent<follow_Camera>().cameraHalfWidth - 0.01f);
     }
 
     [Theory]
@@ -109,7 +125,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void LaserBurnsWhileBothAimAxesAreHeldAndSpendsAShotASecond()
+    public void LaserBurnsWhileAimedAndSpendsAShotASecond()
     {
         using var play = Match("key B", "key B", "call ClickControl.clickGun 1", "call scrpit_setting.clickcontrollJoy 1");
         float x = Play.Player.transform.position.x;
@@ -120,7 +136,15 @@ public class MatchTests
         Assert.Equal("21", Play.Text("Txt_SlDan"));
         play.Do("wait 1");
         Assert.Equal("20", Play.Text("Txt_SlDan"));
+        // aimed level the beam burns on; it stops once both aim axes are let go
         play.Do("axis Vertical2 0", "wait 0.1");
+        Assert.True(Play.Shown("hethongvukhi4"));
+        play.Do("axis Horizontal2 0", "wait 0.1");
+        Assert.False(Play.Shown("hethongvukhi4"));
+        // aimed by touch it burns while the finger is down
+        play.Do("call StickmanControl.showJoy 0", "touch 1200 576", "wait 0.1");
+        Assert.True(Play.Shown("hethongvukhi4"));
+        play.Do("untouch", "wait 0.1");
         Assert.False(Play.Shown("hethongvukhi4"));
     }
 
