@@ -5,7 +5,7 @@ using Xunit;
 
 public class MatchMoreTests
 {
-    static StickmanAI AnEnemy(Play play)
+    internal static StickmanAI AnEnemy(Play play)
     {
         for (int i = 0; i < 40 && Play.Enemies().Count == 0; i++) play.Do("wait 0.25");
         return Play.Enemies()[0];

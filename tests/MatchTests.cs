@@ -209,8 +209,7 @@ public class MatchTests
         Assert.Equal(LedgeJump(bot, bot.target, new Vector3(-14, 0), 3.3f, false), LedgeJump(bot, bot.target, new Vector3(-8, 3.25f), 3.3f, false));
 
         play.Do("call ClickControl.ClickHome 2", "wait 1");
-        for (int i = 0; i < 40 && Play.Enemies().Count == 0; i++) play.Do("wait 0.25");
-        var enemy = Play.Enemies()[0].GetComponent<MoveAI>();
+        var enemy = MatchMoreTests.AnEnemy(play).GetComponent<MoveAI>();
         var player = Play.Player.transform;
         Assert.Equal(LedgeJump(enemy, player, new Vector3(-9, 2), 3, false), LedgeJump(enemy, player, new Vector3(-5, 2), 3, true));
         Assert.Equal(LedgeJump(enemy, player, new Vector3(-1, 2), 3.3f, false), LedgeJump(enemy, player, new Vector3(4, 5.25f), 3.3f, false));
