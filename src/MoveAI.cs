@@ -89,7 +89,7 @@ public class MoveAI : CanPoolObject
         rigid = GetComponent<Rigidbody2D>();
 		// Initial facing is toward the target: +1 when the target is to the right, otherwise -1.
 		// Exact alignment counts as left.
-		dir = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
+		dir = target.position.x - transform.position.x > 0f ? 1 : -1;
 		dirForUp = dir;
 		// Jump tuning is set once here from intmap. map() must be called before Start, or intmap
 		// stays 0 and the defaults are used. Enemy types other than 0 and 1 never set forceJump or
@@ -335,52 +335,52 @@ public class MoveAI : CanPoolObject
 		IsOnGround();
 		// The 0.5 travel threshold keeps the frame right after take-off, still touching ground,
 		// from ending the jump at once. Every jump sets posStartJump at take-off.
-		if (onGround && jumping && Vector3.Distance(base.transform.position, posStartJump) >= 0.5f)
+		if (onGround && jumping && Vector3.Distance(transform.position, posStartJump) >= 0.5f)
 		{
 			jumping = false;
-			float num = dirForUp;
+			float tempDir = dirForUp;
 			// After landing, each direction is re-aimed at the target. For the up direction, a
 			// reversal is kept only half the time, so the enemy does not flip-flop below a ledge.
-			dirForUp = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
-			if (num != dirForUp && Random.Range(0, 10) >= 5)
+			dirForUp = target.position.x - transform.position.x > 0f ? 1 : -1;
+			if (tempDir != dirForUp && Random.Range(0, 10) >= 5)
 			{
-				dirForUp = num;
+				dirForUp = tempDir;
 			}
-			dirForDown = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
-            dir = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
+			dirForDown = target.position.x - transform.position.x > 0f ? 1 : -1;
+            dir = target.position.x - transform.position.x > 0f ? 1 : -1;
             // Right after re-aiming, any direction already blocked by a wall within the near probe
             // is reversed, so the next move does not push into the wall.
-            if (CheckBoxNearly(base.transform.position, dirForUp * base.transform.right))
+            if (CheckBoxNearly(transform.position, dirForUp * transform.right))
 			{
 				dirForUp *= -1f;
 			}
-			if (CheckBoxNearly(base.transform.position, (float)dirForDown * base.transform.right))
+			if (CheckBoxNearly(transform.position, dirForDown * transform.right))
 			{
 				dirForDown *= -1;
 			}
-            if (CheckBoxNearly(base.transform.position, (float)dir * base.transform.right))
+            if (CheckBoxNearly(transform.position, dir * transform.right))
             {
                 dir *= -1;
             }
         }
-		Vector3 vector = base.transform.position - target.transform.position;
+		Vector3 dstSquare = transform.position - target.transform.position;
 		// Standing on the target point: stop horizontally but keep gravity's vertical velocity.
-		if (Mathf.Abs(vector.x) < 0.5f && Mathf.Abs(vector.y) < 0.5f && onGround)
+		if (Mathf.Abs(dstSquare.x) < 0.5f && Mathf.Abs(dstSquare.y) < 0.5f && onGround)
 		{
 			rigid.velocity = new Vector2(0f, rigid.velocity.y);
 			return;
 		}
 		// Within 2 units and at about the same height, the enemy faces the player and attacks, or
 		// idles once the player is dead. All movement is skipped that frame.
-		if (vector.magnitude <= 2f && Mathf.Abs(base.transform.position.y - target.position.y) <= 1f)
+		if (dstSquare.magnitude <= 2f && Mathf.Abs(transform.position.y - target.position.y) <= 1f)
 		{
-            if (base.transform.position.x <= target.position.x)
+            if (transform.position.x <= target.position.x)
 			{
-				base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x), base.transform.localScale.y, base.transform.localScale.z);
+				transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
 			}
 			else
 			{
-				base.transform.localScale = new Vector3(0f - Mathf.Abs(base.transform.localScale.x), base.transform.localScale.y, base.transform.localScale.z);
+				transform.localScale = new Vector3(-Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
 			}
 			if (!StickmanControl.instance.boolplayDie)
 			{
@@ -390,42 +390,40 @@ public class MoveAI : CanPoolObject
             SpineChar.AnimationPlayerIdle();
             return;
 		}
-		_ = Vector3.Distance(base.transform.position, target.transform.position);
-		MoveDirect moveDirect = CheckDirectTarget();
+		MoveDirect currentDirect = CheckDirectTarget();
 		// Directions are reset only when the move mode changes and the enemy is not airborne, so a
 		// mid-air mode change keeps the current heading.
-		if (direct != MoveDirect.up && moveDirect == MoveDirect.up && !jumping)
+		if (direct != MoveDirect.up && currentDirect == MoveDirect.up && !jumping)
 		{
-			dirForUp = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
+			dirForUp = target.position.x - transform.position.x > 0f ? 1 : -1;
 		}
-		if (direct != MoveDirect.down && moveDirect == MoveDirect.down && !jumping)
+		if (direct != MoveDirect.down && currentDirect == MoveDirect.down && !jumping)
 		{
-			dirForDown = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
+			dirForDown = target.position.x - transform.position.x > 0f ? 1 : -1;
 		}
-		if (!jumping && ((direct != MoveDirect.right && moveDirect == MoveDirect.right) || (direct != MoveDirect.left && moveDirect == MoveDirect.left)))
+		if (!jumping && ((direct != MoveDirect.right && currentDirect == MoveDirect.right) || (direct != MoveDirect.left && currentDirect == MoveDirect.left)))
         {
-            dir = ((target.position.x - base.transform.position.x > 0f) ? 1 : (-1));
+            dir = target.position.x - transform.position.x > 0f ? 1 : -1;
         }
 
-		direct = moveDirect;
-		Mathf.Abs(base.transform.position.x);
+		direct = currentDirect;
 		if (direct == MoveDirect.up)
 		{
-			base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x) * dirForUp, base.transform.localScale.y, base.transform.localScale.z);
+			transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x) * dirForUp, transform.localScale.y, transform.localScale.z);
 			if (onGround)
 			{
-				Vector3 pos = base.transform.position + base.transform.right * dirForUp * distanceCheckHole;
-				bool flag = CheckHole(pos);
-				bool upHead = CheckBoxUpHead(base.transform.position, base.transform.right * dirForUp);
-				bool flag2 = CheckBoxAhead(base.transform.position, base.transform.right * dirForUp);
+				Vector3 posCheck = transform.position + transform.right * dirForUp * distanceCheckHole;
+				bool checkHole = CheckHole(posCheck);
+				bool checkBoxUpHead = CheckBoxUpHead(transform.position, transform.right * dirForUp);
+				bool checkBoxAhead = CheckBoxAhead(transform.position, transform.right * dirForUp);
 				if (!jumping)
 				{
-					if (flag2)
+					if (checkBoxAhead)
 					{
                         // If there is a ceiling within 1 above head height, or a wall pressed
                         // right against it, the box cannot be cleared. The enemy turns back
                         // instead of jumping.
-                        if (CheckBoxUp(base.transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(base.transform.position, dirForUp * base.transform.right))
+                        if (CheckBoxUp(transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(transform.position, dirForUp * transform.right))
                         {
                             rigid.velocity = new Vector2(0f, rigid.velocity.y);
                             dirForUp *= -1f;
@@ -435,61 +433,61 @@ public class MoveAI : CanPoolObject
 						// Velocity is zeroed before the impulse so the run speed does not add to
 						// the jump arc.
 						rigid.velocity = new Vector2(0f, 0f);
-						float force2 = 0f;
-						Vector2 jumpDirect2 = GetJumpDirect(base.transform.position, base.transform.right * dirForUp, out force2);
-						// The obstacle height (force2) adds a third of itself to the base impulse.
+						float force = 0f;
+						Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dirForUp, out force);
+						// The obstacle height (force) adds a third of itself to the base impulse.
 						// Example: forceJump 7.1 and a box top 1.5 above the feet give 7.1 + 0.5 =
 						// 7.6.
-						rigid.AddForce(new Vector2(jumpDirect2.x * dirForUp, jumpDirect2.y).normalized * (forceJump + force2 / 3f), ForceMode2D.Impulse);
-						posStartJump = base.transform.position;
+						rigid.AddForce(new Vector2(jumpDirect.x * dirForUp, jumpDirect.y).normalized * (forceJump + force / 3f), ForceMode2D.Impulse);
+						posStartJump = transform.position;
 						jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = this.transform.position;
                         effjump.GetComponent<scrpit_poolAll>().showDell();
                         return;
 					}
-					if (upHead)
+					if (checkBoxUpHead)
 					{
-						float num2 = 0f;
-						float num3 = 0.3f;
-						float num4 = GetBoxHeight(base.transform.position, base.transform.right * dirForUp) - base.transform.position.y;
-						num4 = Mathf.Abs(num4);
-						if (num4 > 3f)
+						float force = 0f;
+						float distance = 0.3f;
+						float height = GetBoxHeight(transform.position, transform.right * dirForUp) - transform.position.y;
+						height = Mathf.Abs(height);
+						if (height > 3f)
 						{
-							num2 += 1.5f;
-							num3 = 0.1f;
+							force += 1.5f;
+							distance = 0.1f;
 						}
-						else if (num4 > 2.5f)
+						else if (height > 2.5f)
 						{
-							num2 += 1f;
-							num3 = 0.15f;
+							force += 1f;
+							distance = 0.15f;
 						}
-						else if (num4 > 2f)
+						else if (height > 2f)
 						{
-							num2 += 1f;
-							num3 = 0.2f;
+							force += 1f;
+							distance = 0.2f;
 						}
 						// These assignments overwrite whatever the height bands above picked, so
 						// only height/20 and height/2 reach the impulse. Example: a ledge 3.2
 						// above gives x 0.16 and extra force 1.6.
-						num3 = num4 / 20f;
-						num2 = num4 / 2f;
+						distance = height / 20f;
+						force = height / 2f;
 						rigid.velocity = new Vector2(0f, 0f);
-						rigid.AddForce(new Vector2(num3 * dirForUp, 1f).normalized * (forceJump + num2), ForceMode2D.Impulse);
-						posStartJump = base.transform.position;
+						rigid.AddForce(new Vector2(distance * dirForUp, 1f).normalized * (forceJump + force), ForceMode2D.Impulse);
+						posStartJump = transform.position;
 						jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
                         effjump.transform.position = this.transform.position;
                         effjump.GetComponent<scrpit_poolAll>().showDell();
                         return;
 					}
-					if (flag)
+					if (checkHole)
 					{
 						rigid.velocity = new Vector2(0f, 0f);
 						// GetJumpForceY takes an int, so the float dirForUp is cast. It is always
 						// ±1 here.
 						float jumpForceY = GetJumpForceY((int)dirForUp);
-                        posStartJump = base.transform.position;
+                        posStartJump = transform.position;
                         rigid.AddForce(new Vector2(2f * dirForUp, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
@@ -499,16 +497,16 @@ public class MoveAI : CanPoolObject
                     }
 				}
 				SpineChar.AnimationPlayerRun();
-				rigid.velocity = base.transform.right * speedx * dirForUp;
+				rigid.velocity = transform.right * speedx * dirForUp;
 			}
-			else if (CheckBoxNearly(base.transform.position, dirForUp * base.transform.right))
+			else if (CheckBoxNearly(transform.position, dirForUp * transform.right))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dirForUp *= -1f;
 				rigid.velocity = new Vector2(speedx * dirForUp, rigid.velocity.y);
                 return;
             }
-			if (CannotMove(base.transform.position, base.transform.right * dirForUp))
+			if (CannotMove(transform.position, transform.right * dirForUp))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dirForUp *= -1f;
@@ -517,29 +515,29 @@ public class MoveAI : CanPoolObject
 		}
 		else if (direct == MoveDirect.down)
 		{
-			base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x) * (float)dirForDown, base.transform.localScale.y, base.transform.localScale.z);
+			transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x) * dirForDown, transform.localScale.y, transform.localScale.z);
 			if (onGround)
 			{
-				Vector3 pos2 = base.transform.position + base.transform.right * (float)dirForDown * distanceCheckHole;
-				bool flag3 = CheckHole(pos2);
-				CheckBoxUpHead(base.transform.position, base.transform.right * (float)dirForDown);
-				bool flag4 = CheckBoxAhead(base.transform.position, base.transform.right * (float)dirForDown);
+				Vector3 posCheck = transform.position + transform.right * dirForDown * distanceCheckHole;
+				bool checkHole = CheckHole(posCheck);
+				CheckBoxUpHead(transform.position, transform.right * dirForDown);
+				bool checkBoxAhead = CheckBoxAhead(transform.position, transform.right * dirForDown);
 				if (!jumping)
 				{
-					if (flag3)
+					if (checkHole)
 					{
 						rigid.velocity = new Vector2(0f, 0f);
-						float jumpForceY2 = GetJumpForceY(dirForDown);
-                        posStartJump = base.transform.position;
-                        if (flag4)
+						float jumpForceY = GetJumpForceY(dirForDown);
+                        posStartJump = transform.position;
+                        if (checkBoxAhead)
 						{
 							// If a box is also ahead across the hole, it takes a steeper
 							// full-force jump. Otherwise it takes a flatter 3:y jump at 80% force.
-							rigid.AddForce(new Vector2(2 * dirForDown, jumpForceY2).normalized * forceJump, ForceMode2D.Impulse);
+							rigid.AddForce(new Vector2(2 * dirForDown, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
 						}
 						else
 						{
-							rigid.AddForce(new Vector2(3 * dirForDown, jumpForceY2).normalized * forceJump * 0.8f, ForceMode2D.Impulse);
+							rigid.AddForce(new Vector2(3 * dirForDown, jumpForceY).normalized * forceJump * 0.8f, ForceMode2D.Impulse);
 						}
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
@@ -547,9 +545,9 @@ public class MoveAI : CanPoolObject
                         effjump.GetComponent<scrpit_poolAll>().showDell();
                         return;
                     }
-					if (flag4)
+					if (checkBoxAhead)
 					{
-                        if (CheckBoxUp(base.transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(base.transform.position, (float)dirForDown * base.transform.right))
+                        if (CheckBoxUp(transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(transform.position, dirForDown * transform.right))
                         {
                             rigid.velocity = new Vector2(0f, rigid.velocity.y);
                             dirForDown *= -1;
@@ -558,24 +556,24 @@ public class MoveAI : CanPoolObject
                         }
 						rigid.velocity = new Vector2(0f, 0f);
 						float force = 0f;
-						Vector2 jumpDirect = GetJumpDirect(base.transform.position, base.transform.right * (float)dirForDown, out force);
+						Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dirForDown, out force);
 						rigid.AddForce(new Vector2(jumpDirect.x * dirForDown, jumpDirect.y).normalized * (forceJump + force / 3f), ForceMode2D.Impulse);
-						posStartJump = base.transform.position;
+						posStartJump = transform.position;
 						jumping = true;
 						return;
 					}
 				}
 				SpineChar.AnimationPlayerRun();
-				rigid.velocity = base.transform.right * speedx * (float)dirForDown;
+				rigid.velocity = transform.right * speedx * dirForDown;
 			}
-			else if (CheckBoxNearly(base.transform.position, (float)dirForDown * base.transform.right))
+			else if (CheckBoxNearly(transform.position, dirForDown * transform.right))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dirForDown *= -1;
 				rigid.velocity = new Vector2(speedx * dirForDown, rigid.velocity.y);
                 return;
             }
-			if (CannotMove(base.transform.position, base.transform.right * (float)dirForDown))
+			if (CannotMove(transform.position, transform.right * dirForDown))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dirForDown *= -1;
@@ -584,17 +582,17 @@ public class MoveAI : CanPoolObject
 		}
 		else if (direct == MoveDirect.left || direct == MoveDirect.right)
 		{
-			base.transform.localScale = new Vector3(Mathf.Abs(base.transform.localScale.x) * (float)dir, base.transform.localScale.y, base.transform.localScale.z);
+			transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x) * dir, transform.localScale.y, transform.localScale.z);
 			if (onGround)
 			{
-				Vector3 pos3 = base.transform.position + base.transform.right * (float)dir * distanceCheckHole;
-				bool positionis = CheckHole(pos3);
-				bool flag5 = CheckBoxAhead(base.transform.position, base.transform.right * (float)dir);
+				Vector3 posCheck = transform.position + transform.right * dir * distanceCheckHole;
+				bool checkHole = CheckHole(posCheck);
+				bool checkBoxAhead = CheckBoxAhead(transform.position, transform.right * dir);
 				if (!jumping)
 				{
-					if (flag5)
+					if (checkBoxAhead)
 					{
-                        if (CheckBoxUp(base.transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(base.transform.position, (float)dir * base.transform.right))
+                        if (CheckBoxUp(transform.position + new Vector3(0f, 2f)) || CheckBoxNearly(transform.position, dir * transform.right))
                         {
                             rigid.velocity = new Vector2(0f, rigid.velocity.y);
                             dir *= -1;
@@ -602,34 +600,34 @@ public class MoveAI : CanPoolObject
                             return;
                         }
 						rigid.velocity = new Vector2(0f, 0f);
-						float force3 = 0f;
-						Vector2 jumpDirect3 = GetJumpDirect(base.transform.position, base.transform.right * (float)dir, out force3);
-						rigid.AddForce(new Vector2(jumpDirect3.x * dir, jumpDirect3.y).normalized * (forceJump + force3 / 3f), ForceMode2D.Impulse);
-						posStartJump = base.transform.position;
+						float force = 0f;
+						Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dir, out force);
+						rigid.AddForce(new Vector2(jumpDirect.x * dir, jumpDirect.y).normalized * (forceJump + force / 3f), ForceMode2D.Impulse);
+						posStartJump = transform.position;
 						jumping = true;
 						return;
 					}
-					if (positionis)
+					if (checkHole)
 					{
 						rigid.velocity = new Vector2(0f, 0f);
-						float jumpForceY3 = GetJumpForceY(dir);
-                        posStartJump = base.transform.position;
-                        rigid.AddForce(new Vector2(2 * dir, jumpForceY3).normalized * forceJump, ForceMode2D.Impulse);
+						float jumpForceY = GetJumpForceY(dir);
+                        posStartJump = transform.position;
+                        rigid.AddForce(new Vector2(2 * dir, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
                         jumping = true;
                         return;
 					}
 				}
 				SpineChar.AnimationPlayerRun();
-				rigid.velocity = base.transform.right * speedx * (float)dir;
+				rigid.velocity = transform.right * speedx * dir;
 			}
-			else if (CheckBoxNearly(base.transform.position, (float)dir * base.transform.right))
+			else if (CheckBoxNearly(transform.position, dir * transform.right))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dir *= -1;
 				rigid.velocity = new Vector2(speedx * dir, rigid.velocity.y);
                 return;
             }
-			if (CannotMove(base.transform.position, base.transform.right * (float)dir))
+			if (CannotMove(transform.position, transform.right * dir))
 			{
 				rigid.velocity = new Vector2(0f, rigid.velocity.y);
 				dir *= -1;
@@ -645,7 +643,7 @@ public class MoveAI : CanPoolObject
         // Closed-form launch velocity v = (d - ½·t²·g) / t, with g taken as twice standard gravity
         // (19.6 down). Example: a target 2 right and 0 up with t = 1 gives (2 - 0, 0 + 9.8) / 1 =
         // (2, 9.8).
-        return (goToJumpTo - base.transform.position - Mathf.Pow(timeToJump, 2) * 0.5f * Gra) / timeToJump;
+        return (goToJumpTo - transform.position - Mathf.Pow(timeToJump, 2) * 0.5f * Gra) / timeToJump;
     }
 
     private Vector2 calculatorVelocity(Vector2 position, Vector2 target)
@@ -664,7 +662,7 @@ public class MoveAI : CanPoolObject
 	{
 		// A zero-distance cast acts as an overlap test: any ground collider within 0.1 of the
 		// pivot counts as grounded.
-		if ((bool)Physics2D.CircleCast(base.transform.position, 0.1f, Vector2.zero, 0f, ground).transform)
+		if (Physics2D.CircleCast(transform.position, 0.1f, Vector2.zero, 0f, ground).transform)
 		{
 			onGround = true;
 			return onGround;
@@ -677,15 +675,15 @@ public class MoveAI : CanPoolObject
 	{
 		// Vertical gaps over 1.5 take priority over horizontal ones, so a target both above and to
 		// the side yields up.
-		if (target.transform.position.y > base.transform.position.y + 1.5f)
+		if (target.transform.position.y > transform.position.y + 1.5f)
 		{
 			return MoveDirect.up;
 		}
-		if (target.transform.position.y < base.transform.position.y - 1.5f)
+		if (target.transform.position.y < transform.position.y - 1.5f)
 		{
 			return MoveDirect.down;
 		}
-		if (target.transform.position.x > base.transform.position.x)
+		if (target.transform.position.x > transform.position.x)
 		{
 			return MoveDirect.right;
 		}
@@ -694,7 +692,7 @@ public class MoveAI : CanPoolObject
 
 	private bool IsSameGround(Vector2 pos)
 	{
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(base.transform.position, Vector2.down, 0.4f, ground);
+		RaycastHit2D raycastHit2D = Physics2D.Raycast(transform.position, Vector2.down, 0.4f, ground);
 		return raycastHit2D.transform == Physics2D.Raycast(pos, Vector2.down, 0.4f, ground).transform;
 	}
 
@@ -784,32 +782,32 @@ public class MoveAI : CanPoolObject
                 // Horizontal part is the hit distance / 10 and vertical part is the height above
                 // the feet / 3. The vector is normalized later, so only their ratio sets the
                 // angle.
-                float num = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 10f;
-                float num2 = (size.y / 2 + offset.y + trans.position.y - base.transform.position.y) / 3f;
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 10f;
+                float height = (size.y / 2 + offset.y + trans.position.y - transform.position.y) / 3f;
                 // Height of the box top above the feet, which the caller adds to the impulse as
                 // force/3. Only the box branch sets it; the other branches leave force at 0.
-                force = size.y / 2 + offset.y + trans.position.y - base.transform.position.y;
-                return new Vector2(num, num2);
+                force = size.y / 2 + offset.y + trans.position.y - transform.position.y;
+                return new Vector2(distance, height);
             }
             if (trans.gameObject.GetComponent<CircleCollider2D>() != null)
             {
                 float radius = trans.gameObject.GetComponent<CircleCollider2D>().radius;
-                Vector2 offset2 = trans.gameObject.GetComponent<CircleCollider2D>().offset;
-                float num3 = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 10f;
-                float num4 = (radius + offset2.y + trans.position.y - base.transform.position.y) / 3f;
-                return new Vector2(num3, num4);
+                Vector2 offset = trans.gameObject.GetComponent<CircleCollider2D>().offset;
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 10f;
+                float height = (radius + offset.y + trans.position.y - transform.position.y) / 3f;
+                return new Vector2(distance, height);
             }
             // Fallback for a compound object: it reads the first child's box.
             if (trans.childCount > 0 && trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
             {
-                BoxCollider2D component = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
-                Vector2 size2 = component.size;
-                Vector2 offset3 = component.offset;
-                float num5 = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 10f;
-                float num6 = (size2.y / 2 + offset3.y + trans.position.y - base.transform.position.y) / 3f;
+                BoxCollider2D collider = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
+                Vector2 size = collider.size;
+                Vector2 offset = collider.offset;
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 10f;
+                float height = (size.y / 2 + offset.y + trans.position.y - transform.position.y) / 3f;
                 // Kept non-negative so an obstacle below the feet still gives an upward component.
-                num6 = Mathf.Abs(num6);
-                return new Vector2(num5, num6);
+                height = Mathf.Abs(height);
+                return new Vector2(distance, height);
             }
         }
 
@@ -831,27 +829,27 @@ public class MoveAI : CanPoolObject
                 Vector2 offset = trans.gameObject.GetComponent<BoxCollider2D>().offset;
                 // This overload divides the box distance by 20, not 10, so its jump angles are
                 // steeper than the out-force version's.
-                float num = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 20f;
-                float num2 = (size.y / 2 + offset.y + trans.position.y - base.transform.position.y) / 3f;
-                return new Vector2(num, num2);
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 20f;
+                float height = (size.y / 2 + offset.y + trans.position.y - transform.position.y) / 3f;
+                return new Vector2(distance, height);
             }
             if (trans.gameObject.GetComponent<CircleCollider2D>() != null)
             {
                 float radius = trans.gameObject.GetComponent<CircleCollider2D>().radius;
-                Vector2 offset2 = trans.gameObject.GetComponent<CircleCollider2D>().offset;
-                float num3 = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 10f;
-                float num4 = (radius + offset2.y + trans.position.y - base.transform.position.y) / 3f;
-                return new Vector2(num3, num4);
+                Vector2 offset = trans.gameObject.GetComponent<CircleCollider2D>().offset;
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 10f;
+                float height = (radius + offset.y + trans.position.y - transform.position.y) / 3f;
+                return new Vector2(distance, height);
             }
             if (trans.childCount > 0 && trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>() != null)
             {
-                BoxCollider2D component = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
-                Vector2 size2 = component.size;
-                Vector2 offset3 = component.offset;
-                float num5 = Mathf.Abs(raycastHit2D.point.x - base.transform.position.x) / 10f;
-                float num6 = (size2.y / 2 + offset3.y + trans.position.y - base.transform.position.y) / 3f;
-                num6 = Mathf.Abs(num6);
-                return new Vector2(num5, num6);
+                BoxCollider2D collider = trans.transform.GetChild(0).gameObject.GetComponent<BoxCollider2D>();
+                Vector2 size = collider.size;
+                Vector2 offset = collider.offset;
+                float distance = Mathf.Abs(raycastHit2D.point.x - transform.position.x) / 10f;
+                float height = (size.y / 2 + offset.y + trans.position.y - transform.position.y) / 3f;
+                height = Mathf.Abs(height);
+                return new Vector2(distance, height);
             }
         }
 
@@ -878,7 +876,7 @@ public class MoveAI : CanPoolObject
         // Vertical weight for a gap jump against a horizontal weight of 2 or 3. Ground tagged
         // "TAG_SPUPER" gives 10, a wall within 3 ahead gives 9.5, plain ground gives 3, and no
         // ground below gives 5.
-        var raycastHit2D = Physics2D.Raycast(base.transform.position, Vector3.down, holdDistance, ground);
+        var raycastHit2D = Physics2D.Raycast(transform.position, Vector3.down, holdDistance, ground);
         if (raycastHit2D.collider != null)
         {
             if (raycastHit2D.collider.tag == "TAG_SPUPER")
@@ -886,7 +884,7 @@ public class MoveAI : CanPoolObject
                 return 10;
             }
 
-            if (CheckBoxCross(base.transform.position, base.transform.right * dir))
+            if (CheckBoxCross(transform.position, transform.right * dir))
             {
                 return 9.5f;
             }

@@ -958,7 +958,7 @@ public class MoveAIHome : MonoBehaviour
     {
         RaycastHit2D hit;
         hit = Physics2D.Raycast(pos, Vector3.down, holdDistance, ground);
-        return !(bool)hit;
+        return !hit;
     }
 
     /// <summary>
