@@ -157,7 +157,7 @@ public class Controll_Home : MonoBehaviour {
                 int_Day = i;
                 // A listener is added on each call. Showing the panel more than once in a scene
                 // would grant the reward more than once per click.
-                sprite_dailyAll.GetComponent<Button>().onClick.AddListener(() => axxx());
+                sprite_dailyAll.GetComponent<Button>().onClick.AddListener(() => claimDaily());
                 dayOBJ[i].SetActive(true);
             }
             else {
@@ -174,7 +174,7 @@ public class Controll_Home : MonoBehaviour {
     /// Claims the reward. Day index i pays 100 × (i + 1) coins, so index 3 pays 400. Progress, date
     /// and coins are then saved.
     /// </summary>
-    void axxx() {
+    void claimDaily() {
         LVDay += 1;
         PlayerPrefs.SetInt("Daily_day", LVDay);
         PlayerPrefs.Save();

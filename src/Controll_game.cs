@@ -81,7 +81,7 @@ public class Controll_game : MonoBehaviour {
     [SerializeField] TweenPosition[] tranfWave;
     public List<int> slwaveJson = new List<int>();
     /// <summary>
-    /// Per-wave kill counters, indexed by intWave - 1. There are seven slots because mapxxx asks
+    /// Per-wave kill counters, indexed by intWave - 1. There are seven slots because loadWaves asks
     /// for at most seven waves.
     /// </summary>
     List<int> slwaveJsonOld = new List<int> { 0, 0, 0, 0, 0, 0, 0 };
@@ -216,7 +216,7 @@ public class Controll_game : MonoBehaviour {
             timenhanquax = PlayerPrefs.GetInt("nhanqua");
             InvokeRepeating("chayNhanqua", 1, 1);
         }
-        mapxxx();
+        loadWaves();
         vib();
     }
 
@@ -230,7 +230,7 @@ public class Controll_game : MonoBehaviour {
     /// Picks one of three wave sets at random. Saved progress from 0 to 4 asks for row progress +
     /// 1, and anything higher stays on row 5.
     /// </summary>
-    void mapxxx() {
+    void loadWaves() {
         int waveMap = UnityEngine.Random.Range(1, 4);
         if (PlayerPrefs.GetInt("WaveMap") < 5) {
             for (int i = 1; i < 8; i++) {
@@ -527,7 +527,7 @@ public class Controll_game : MonoBehaviour {
         SLenemy--;
         Txt_Score.text = Score.ToString();
         img_wave.fillAmount = SLenemy / slenemyOld;
-        // Once every enemy on the map is dead, the saved wave index goes up by one. mapxxx reads
+        // Once every enemy on the map is dead, the saved wave index goes up by one. loadWaves reads
         // that value on the next load to pick a harder row.
         if (SLenemy <= 0) {
             PlayerPrefs.SetInt("WaveMap", LoadingScene.instance.intWave + 1);

@@ -20,7 +20,7 @@ public class Gun_lienthanh :CanPoolObject
     float timeRun;
     float timeShot;
     public LayerMask layer_taget;
-    int abccc;
+    int flipAngle;
     [SerializeField]
     private GameObject effdaudan,duoisung;
     float circle;
@@ -94,17 +94,17 @@ public class Gun_lienthanh :CanPoolObject
             if (_direction.x > 0)
             {
                 dir = -1;
-                abccc = 0;
+                flipAngle = 0;
             }
             else
             {
                 dir = 1;
-                abccc = 180;
+                flipAngle = 180;
             }
             _angle = Mathf.Atan2(_direction.y, _direction.x) * Mathf.Rad2Deg;
             transform.localScale = new Vector2(Mathf.Abs(transform.localScale.x) * dir, transform.localScale.y);
 
-            Quaternion rotation = Quaternion.AngleAxis(_angle + abccc, Vector3.forward);
+            Quaternion rotation = Quaternion.AngleAxis(_angle + flipAngle, Vector3.forward);
             // Slerp by deltaTime*20 eases the barrel toward the target rather than snapping.
             ObjRotation.transform.rotation = Quaternion.Slerp(ObjRotation.transform.rotation, rotation, Time.deltaTime * 20);
 

@@ -24,7 +24,7 @@ public class Script_gunlaze : MonoBehaviour
     public float introtaxx;
     bool soundLoop;
     float introta;
-    bool xx;
+    bool rotatingUp;
     void Start()
     {
         // Only the scene named main runs the laser; elsewhere no cycle or sound starts.
@@ -66,7 +66,7 @@ public class Script_gunlaze : MonoBehaviour
     /// </summary>
     void Rotation()
     {
-        if (!xx)
+        if (!rotatingUp)
         {
 
             if (introta > rotationMin)
@@ -81,13 +81,13 @@ public class Script_gunlaze : MonoBehaviour
                 if (introta <= rotationMin)
                 {
 
-                    xx = true;
+                    rotatingUp = true;
                 }
             }
         }
        
 
-        if (xx)
+        if (rotatingUp)
         {
 
             introta += introtaxx;
@@ -98,7 +98,7 @@ public class Script_gunlaze : MonoBehaviour
             {
 
 
-                xx = false;
+                rotatingUp = false;
             }
 
 

@@ -84,6 +84,6 @@ public class Scrpit_Text : CanPoolObject {
             }	
 		}
 	}
-	float abc = 255f;
+	float alpha = 255f;
 
 }

@@ -3,14 +3,14 @@ using UnityEngine;
 public class Scrpit_TextHp : CanPoolObject {
 
 	public TextMesh txtMesh;
-	float abc = 255f;
+	float alpha = 255f;
 	public Transform target;
     public float smoothTime = 0.2f;
 
     private Vector3 velocity = Vector3.zero;
 
     public Vector3 targetPosition;
-    bool abcx;
+    bool fading;
 	// Use this for initialization
 	void Start () {
 		txtMesh = GetComponent<TextMesh>();
@@ -20,7 +20,7 @@ public class Scrpit_TextHp : CanPoolObject {
 	
 	// Update is called once per frame
 	void Update () {
-		if (abcx)
+		if (fading)
 		{
          transform.position = Vector3.SmoothDamp(transform.position, targetPosition, ref velocity, smoothTime);	
          alphatext();
@@ -29,21 +29,21 @@ public class Scrpit_TextHp : CanPoolObject {
 
 	void alphatext()
     {
-        abc = abc - 10;
-        txtMesh.color = new Color(0.27450980392f, 0.95686274509f, 0.92941176470f, abc/255);
-        if (abc <= 0)
+        alpha = alpha - 10;
+        txtMesh.color = new Color(0.27450980392f, 0.95686274509f, 0.92941176470f, alpha/255);
+        if (alpha <= 0)
         {
-			abcx = false;
+			fading = false;
 			RePool();
         }
 	}
     
     public void Init(Vector3 pos)
     {
-        if (!abcx)
+        if (!fading)
         {
-            abcx = true;
-            abc = 255f;
+            fading = true;
+            alpha = 255f;
             txtMesh.color = new Color(0.27450980392f, 0.95686274509f, 0.92941176470f, 1);
             transform.position = pos;
             targetPosition = pos + new Vector3(0, 2.0f); ;

@@ -10,7 +10,7 @@ public class Scrpit_gun : CanPoolObject {
     public GameObject diemsinh_dan;
     List<GameObject> listDan = new List<GameObject>();
     public GameObject[] Prefabs_dan;
-    private GameObject abc;
+    private GameObject bulletObj;
     public GameObject posStart;
     public GameObject posEnd;
 
@@ -117,13 +117,13 @@ public class Scrpit_gun : CanPoolObject {
             if (Time.time > nextShot) {
                 nextShot = Time.time + shotDelay;
                 controll_sound.Play2D(EffectName.dan1, 0);
-                abc = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
+                bulletObj = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
                 // Aim runs from posStart through the muzzle point, so the bullet follows the
                 // barrel line.
                 Vector3 directm = diemsinh_dan.transform.position - posStart.transform.position;
-                abc.transform.position = diemsinh_dan.transform.position;
-                abc.GetComponent<scrpit_viendan>().Init(directm);
-                abc.GetComponent<scrpit_viendan>().dameDan = damex;
+                bulletObj.transform.position = diemsinh_dan.transform.position;
+                bulletObj.GetComponent<scrpit_viendan>().Init(directm);
+                bulletObj.GetComponent<scrpit_viendan>().dameDan = damex;
                 StickmanControl.instance.addShot();
                 if (Controll_game.boolVib) {
                     Handheld.Vibrate();
@@ -134,13 +134,13 @@ public class Scrpit_gun : CanPoolObject {
              if (Time.time > nextShot) {
                 nextShot = Time.time + shotDelay;
                 controll_sound.Play2D(EffectName.dan1, 0);
-                abc = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
+                bulletObj = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
                 Vector3 directmm = diemsinh_dan.transform.position - posStart.transform.position;
-                abc.transform.position = diemsinh_dan.transform.position;
+                bulletObj.transform.position = diemsinh_dan.transform.position;
                 // This reset must come before Init, which uses the Rigidbody the reset fetches.
-                abc.GetComponent<scrpit_danFire>().ResetBuletFire();
-                abc.GetComponent<scrpit_danFire>().Init(directmm);
-                abc.GetComponent<scrpit_danFire>().dameDan = damex;
+                bulletObj.GetComponent<scrpit_danFire>().ResetBuletFire();
+                bulletObj.GetComponent<scrpit_danFire>().Init(directmm);
+                bulletObj.GetComponent<scrpit_danFire>().dameDan = damex;
                 StickmanControl.instance.addShot();
                 if (Controll_game.boolVib) {
                     Handheld.Vibrate();
@@ -165,16 +165,16 @@ public class Scrpit_gun : CanPoolObject {
     IEnumerator showBulets(float timex, int bullet) {
         int i = 0;
         while (i < bullet) {
-            // Each bullet waits timex only when slxxx() is within countBullet. Otherwise that
+            // Each bullet waits timex only when useShot() is within countBullet. Otherwise that
             // iteration is skipped with no delay.
-            if(StickmanControl.instance.slxxx() <= countBullet) {
+            if(StickmanControl.instance.useShot() <= countBullet) {
             yield return new WaitForSeconds(timex);
                 controll_sound.Play2D(EffectName.dan1, 0);
-                abc = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
+                bulletObj = PoolsControll.GetObjectPool(Prefabs_dan[loaidan]);
                 Vector3 directm = diemsinh_dan.transform.position - posStart.transform.position;
-                abc.transform.position = diemsinh_dan.transform.position;
-                abc.GetComponent<scrpit_viendan>().Init(directm);
-                abc.GetComponent<scrpit_viendan>().dameDan = damex;
+                bulletObj.transform.position = diemsinh_dan.transform.position;
+                bulletObj.GetComponent<scrpit_viendan>().Init(directm);
+                bulletObj.GetComponent<scrpit_viendan>().dameDan = damex;
                 StickmanControl.instance.addShots();
                 slbulletOK ++;
                 // After countBullet consecutive shots the counter wraps and the player's gun state

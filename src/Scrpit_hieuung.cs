@@ -21,14 +21,14 @@ public class Scrpit_hieuung : MonoBehaviour
     {
 
     }
-    IEnumerator Upxxyy(float seconds)
+    IEnumerator whiteAfter(float seconds)
     {
         yield return new WaitForSeconds(seconds);
         GetComponent<Text>().color = new Color(1, 1, 1, 1);
 
 
     }
-    IEnumerator Upxx(float seconds)
+    IEnumerator showAfter(float seconds)
     {
         yield return new WaitForSeconds(seconds);
 

@@ -42,7 +42,7 @@ public class StickmanAI : CanPoolObject
     [SerializeField] GameObject effectdame;
     GameObject effbullet;
     [SerializeField] Color[] effecColor;
-    GameObject xxtxt;
+    GameObject dameText;
     void Awake()
     {
         // Adds 20 HP per saved wave, e.g. WaveMap 3 adds 60; HP_Old keeps this as the base for
@@ -155,16 +155,16 @@ public class StickmanAI : CanPoolObject
         if (HP > 0)
         {
             HP = HP - damex;
-            xxtxt = PoolsControll.GetObjectPool(controll.textDame);
-            xxtxt.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
+            dameText = PoolsControll.GetObjectPool(controll.textDame);
+            dameText.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
             // Fractional damage still shows as "-1" so a hit never displays "-0".
             if (damex < 1)
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + 1;
+                dameText.GetComponent<TextMesh>().text = dautru + 1;
             }
             else
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + (int)damex;
+                dameText.GetComponent<TextMesh>().text = dautru + (int)damex;
             }
             if (HP <= 0)
             {
@@ -199,8 +199,8 @@ public class StickmanAI : CanPoolObject
         if (HP > 0)
         {
             HP = HP - damex;
-            xxtxt = PoolsControll.GetObjectPool(controll.textDame);
-            xxtxt.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
+            dameText = PoolsControll.GetObjectPool(controll.textDame);
+            dameText.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
             effbullet = PoolsControll.GetObjectPool(effectdame);
             effbullet.GetComponent<scrpit_poolAll>().showDell();
             effbullet.transform.position = new Vector2(transform.position.x, transform.position.y + 1f);
@@ -216,11 +216,11 @@ public class StickmanAI : CanPoolObject
             effbullet.transform.GetChild(0).GetComponent<ParticleSystem>().startColor = effecColor[rdSkin - 1];
             if (damex < 1)
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + 1;
+                dameText.GetComponent<TextMesh>().text = dautru + 1;
             }
             else
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + (int)damex;
+                dameText.GetComponent<TextMesh>().text = dautru + (int)damex;
             }
 
             if (HP <= 0)
@@ -276,15 +276,15 @@ public class StickmanAI : CanPoolObject
             float dame = damex;
 
             HP = HP - dame;
-            xxtxt = PoolsControll.GetObjectPool(controll.textDame);
-            xxtxt.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
+            dameText = PoolsControll.GetObjectPool(controll.textDame);
+            dameText.GetComponent<Scrpit_TextHp>().Init(transform.position + vectortxt);
             if (damex < 1)
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + 1;
+                dameText.GetComponent<TextMesh>().text = dautru + 1;
             }
             else
             {
-                xxtxt.GetComponent<TextMesh>().text = dautru + (int)damex;
+                dameText.GetComponent<TextMesh>().text = dautru + (int)damex;
 
             }
 

@@ -64,7 +64,7 @@ public class StickmanControl : MonoBehaviour
 
     public bool isOnGround;
     bool isJumping;
-    private bool xx;
+    private bool wasInAir;
     public GameObject[] hethongvukhi;
     public Transform Endgun5;
     public Transform EndPowgun5;
@@ -209,7 +209,7 @@ public class StickmanControl : MonoBehaviour
     }
     /// <summary>
     /// Fires only while shots remain. For the non-laser weapons the counter is advanced elsewhere,
-    /// through addShot or slxxx, so the equality check below only sees shots spent before this
+    /// through addShot or useShot, so the equality check below only sees shots spent before this
     /// call.
     /// </summary>
     void shotgun()
@@ -268,7 +268,7 @@ public class StickmanControl : MonoBehaviour
     /// Uses up one shot and returns its running number, from 1 to countBullet. It returns 0 once
     /// the magazine is empty, so callers can tell a refused shot.
     /// </summary>
-    public int slxxx()
+    public int useShot()
     {
         if (countBulleted < countBullet)
         {
@@ -609,15 +609,15 @@ public class StickmanControl : MonoBehaviour
     private void CheckOnGround()
     {
         RaycastHit2D hitLeft = Physics2D.Raycast(transform.position, Vector3.down, 0.5f, grouGB);
-        // xx remembers that the character was airborne last frame. The landing animation plays
-        // once, on the first frame after isOnGround becomes true again.
+        // wasInAir remembers that the character was airborne last frame. The landing animation
+        // plays once, on the first frame after isOnGround becomes true again.
         if (isOnGround == false)
         {
-            xx = true;
+            wasInAir = true;
         }
-        else if (xx)
+        else if (wasInAir)
         {
-            xx = false;
+            wasInAir = false;
             SpineChar.AnimationPlayerJumpEndx();
         }
         if (hitLeft.collider != null)

@@ -23,7 +23,7 @@ public class controllHomeAI : MonoBehaviour
     {
         // Placement runs after 0.5 seconds, before the first activation at 1 second.
         Invoke("showvtr", 0.5f);
-        StartCoroutine(diecmmr(1));
+        StartCoroutine(showBots(1));
     }
     void showvtr()
     {
@@ -39,18 +39,18 @@ public class controllHomeAI : MonoBehaviour
             AIobj[i].transform.position = spawnPointsx[1].transform.position;
         }
     }
-    int xxx =0;
-    IEnumerator diecmmr(int intx)
+    int botIndex =0;
+    IEnumerator showBots(int seconds)
     { 
-        yield return new WaitForSeconds(intx);
-        if (xxx < 4)
+        yield return new WaitForSeconds(seconds);
+        if (botIndex < 4)
         {
-            xxx++;
+            botIndex++;
             // Pre-incremented, so indices 1 to 4 are activated and index 0 is never switched on
             // here; AIobj needs at least five entries.
-            AIobj[xxx].SetActive(true);
-            // Each pass schedules the next one second later until xxx reaches 4.
-            StartCoroutine(diecmmr(1));
+            AIobj[botIndex].SetActive(true);
+            // Each pass schedules the next one second later until botIndex reaches 4.
+            StartCoroutine(showBots(1));
         }
     }
     // Update is called once per frame

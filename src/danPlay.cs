@@ -16,7 +16,6 @@ public class danPlay : CanPoolObject
     Rigidbody2D rigid;
     Vector3 vel;
     AudioSource AuSource;
-    Rigidbody2D abc;
     private void Start()
     {
         rigid = GetComponent<Rigidbody2D>();
@@ -25,7 +24,6 @@ public class danPlay : CanPoolObject
         // Damage is 35% of the gun's base damage plus level times per-level gain; with base 10,
         // level 2 and gain 5 that gives (10+10)*0.35 = 7.
         dame = (loading_shop.dameCB_GunPlay + loading_shop.lv_GunPlay * loading_shop.dameUp_GunPlay) * .35f;
-        abc = GetComponent<Rigidbody2D>();
 
 
     }

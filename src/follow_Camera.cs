@@ -13,8 +13,8 @@ public class follow_Camera : MonoBehaviour
     Vector3 minX;
     Vector3 maxX;
 
-    float xx;
-    float yy;
+    float targetX;
+    float targetY;
 
     public GameObject[] diemlz;
 
@@ -32,18 +32,18 @@ public class follow_Camera : MonoBehaviour
     {   
         if (target && transform.position.x != target.transform.position.x) {
             
-            xx = target.transform.position.x;
+            targetX = target.transform.position.x;
             // The vertical position snaps to two levels, 0 below y 3 and 3.5 otherwise.
             if (target.transform.position.y < 3f) {
-                yy = 0f;
+                targetY = 0f;
             }else {
-                yy = 3.5f;
+                targetY = 3.5f;
             }
             // Velocity is reset every frame, so SmoothDamp acts as a fixed-fraction lerp with no
             // carried momentum.
             var tim = Vector3.zero;
-            Vector3 desiredPosition = Vector3.SmoothDamp(transform.position, new Vector3(xx,yy,transform.position.z), ref tim, 0.08f);
-            var vel = xx - transform.position.x;
+            Vector3 desiredPosition = Vector3.SmoothDamp(transform.position, new Vector3(targetX,targetY,transform.position.z), ref tim, 0.08f);
+            var vel = targetX - transform.position.x;
             
                 // The camera moves left only while at least half a screen from minX, and right
                 // only while that far from maxX, measured along x.

@@ -73,17 +73,17 @@ public class loading_shop : MonoBehaviour
                 for (int i = 0; i < SaveAll.GetComponent<saveBuy>().list_info.Count; i++)
                 {
                     inforSaveVKBuy = new save_inforVKX();
-                    save_inforVK aaaa = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
+                    save_inforVK inforBuy = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
                     inforSaveVKBuy.id_VKShop = i;
-                    inforSaveVKBuy.coinBuy = aaaa.coinBuy;
-                    inforSaveVKBuy.BuyVK = aaaa.BuyVK;
-                    inforSaveVKBuy.SelectVK = aaaa.SelectVK;
-                    inforSaveVKBuy.coinUpdate = aaaa.coinUpdate;
-                    inforSaveVKBuy.lv_VK = aaaa.lv_Vk;
-                    inforSaveVKBuy.dame = aaaa.dame;
-                    inforSaveVKBuy.SlDan = aaaa.sldan;
-                    inforSaveVKBuy.dameUp = aaaa.dameUp;
-                    inforSaveVKBuy.SlDanUp = aaaa.sldanUp;
+                    inforSaveVKBuy.coinBuy = inforBuy.coinBuy;
+                    inforSaveVKBuy.BuyVK = inforBuy.BuyVK;
+                    inforSaveVKBuy.SelectVK = inforBuy.SelectVK;
+                    inforSaveVKBuy.coinUpdate = inforBuy.coinUpdate;
+                    inforSaveVKBuy.lv_VK = inforBuy.lv_Vk;
+                    inforSaveVKBuy.dame = inforBuy.dame;
+                    inforSaveVKBuy.SlDan = inforBuy.sldan;
+                    inforSaveVKBuy.dameUp = inforBuy.dameUp;
+                    inforSaveVKBuy.SlDanUp = inforBuy.sldanUp;
                     SaveLoad.saveBuyVks.Add(inforSaveVKBuy);
                 }
 
@@ -96,34 +96,34 @@ public class loading_shop : MonoBehaviour
                     save_inforVKX save = SaveLoad.saveBuyVks.SingleOrDefault(s => s.id_VKShop == i);
                     if (save != null)
                     {
-                        save_inforVK aaaa = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
+                        save_inforVK inforBuy = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
                         save.id_VKShop = i;
-                        save.coinBuy = aaaa.coinBuy;
-                        save.BuyVK = aaaa.BuyVK;
-                        save.SelectVK = aaaa.SelectVK;
-                        save.coinUpdate = aaaa.coinUpdate;
-                        save.lv_VK = aaaa.lv_Vk;
-                        save.dame = aaaa.dame;
-                        save.SlDan = aaaa.sldan;
-                        save.dameUp = aaaa.dameUp;
-                        save.SlDanUp = aaaa.sldanUp;
+                        save.coinBuy = inforBuy.coinBuy;
+                        save.BuyVK = inforBuy.BuyVK;
+                        save.SelectVK = inforBuy.SelectVK;
+                        save.coinUpdate = inforBuy.coinUpdate;
+                        save.lv_VK = inforBuy.lv_Vk;
+                        save.dame = inforBuy.dame;
+                        save.SlDan = inforBuy.sldan;
+                        save.dameUp = inforBuy.dameUp;
+                        save.SlDanUp = inforBuy.sldanUp;
                     }
                     else
                     {
                         save = new save_inforVKX();
-                        save_inforVK aaaa = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
+                        save_inforVK inforBuy = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
 
 
                         save.id_VKShop = i;
-                        save.coinBuy = aaaa.coinBuy;
-                        save.BuyVK = aaaa.BuyVK;
-                        save.SelectVK = aaaa.SelectVK;
-                        save.coinUpdate = aaaa.coinUpdate;
-                        save.lv_VK = aaaa.lv_Vk;
-                        save.dame = aaaa.dame;
-                        save.SlDan = aaaa.sldan;
-                        save.dameUp = aaaa.dameUp;
-                        save.SlDanUp = aaaa.sldanUp;
+                        save.coinBuy = inforBuy.coinBuy;
+                        save.BuyVK = inforBuy.BuyVK;
+                        save.SelectVK = inforBuy.SelectVK;
+                        save.coinUpdate = inforBuy.coinUpdate;
+                        save.lv_VK = inforBuy.lv_Vk;
+                        save.dame = inforBuy.dame;
+                        save.SlDan = inforBuy.sldan;
+                        save.dameUp = inforBuy.dameUp;
+                        save.SlDanUp = inforBuy.sldanUp;
                         SaveLoad.saveBuyVks.Add(save);
                     }
                 }
@@ -148,10 +148,10 @@ public class loading_shop : MonoBehaviour
         }
         for (int i = 0; i < SaveAll.GetComponent<saveBuy>().list_info.Count - ktSoluongGun; i++)
         {
-            save_inforVK aaaa = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
-            if (aaaa.BuyVK == true)
+            save_inforVK inforBuy = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
+            if (inforBuy.BuyVK == true)
             {
-                if (aaaa.SelectVK == true)
+                if (inforBuy.SelectVK == true)
                 {
                     controllUpdate.instance.blackClickGun[i].SetActive(true);
                     controllUpdate.instance.objled[i].GetComponent<Animator>().Play("ondLed");
@@ -159,11 +159,11 @@ public class loading_shop : MonoBehaviour
                     controllUpdate.instance.txt_Gunone.text = controllUpdate.instance.txt_nameGun[i].text;
 
 
-                    controllUpdate.instance.txt_dame.text = (aaaa.dame + (int)(aaaa.lv_Vk * aaaa.dameUp)).ToString();
-                    controllUpdate.instance.txt_sldan.text = (aaaa.sldan + (int)(aaaa.lv_Vk * aaaa.sldanUp)).ToString();
-                    controllUpdate.instance.CoinUpGun.text = (aaaa.coinUpdate * (aaaa.lv_Vk + 1)).ToString();
+                    controllUpdate.instance.txt_dame.text = (inforBuy.dame + (int)(inforBuy.lv_Vk * inforBuy.dameUp)).ToString();
+                    controllUpdate.instance.txt_sldan.text = (inforBuy.sldan + (int)(inforBuy.lv_Vk * inforBuy.sldanUp)).ToString();
+                    controllUpdate.instance.CoinUpGun.text = (inforBuy.coinUpdate * (inforBuy.lv_Vk + 1)).ToString();
 
-                    inforGunCHar(0, aaaa.lv_Vk, (int)aaaa.dame, (int)aaaa.sldan, aaaa.dameUp, aaaa.sldanUp);
+                    inforGunCHar(0, inforBuy.lv_Vk, (int)inforBuy.dame, (int)inforBuy.sldan, inforBuy.dameUp, inforBuy.sldanUp);
                 }
                 else
                 {
@@ -184,21 +184,21 @@ public class loading_shop : MonoBehaviour
             {
                 for (int i = 0; i < SaveAll.GetComponent<saveBuy>().list_info.Count; i++)
                 {
-                    save_inforVK aaaa = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
+                    save_inforVK inforBuy = SaveAll.GetComponent<saveBuy>().getInforBuyShop(i);
                     save_inforVKX save = SaveLoad.saveBuyVks.SingleOrDefault(s => s.id_VKShop == i);
                     if (save != null)
                     {
-                        aaaa.coinBuy = save.coinBuy;
-                        aaaa.BuyVK = save.BuyVK;
-                        aaaa.SelectVK = save.SelectVK;
-                        aaaa.coinUpdate = save.coinUpdate;
-                        aaaa.lv_Vk = save.lv_VK;
-                        aaaa.dame = save.dame;
-                        aaaa.sldan = save.SlDan;
-                        aaaa.dameUp = save.dameUp;
-                        aaaa.sldanUp = save.SlDanUp;
+                        inforBuy.coinBuy = save.coinBuy;
+                        inforBuy.BuyVK = save.BuyVK;
+                        inforBuy.SelectVK = save.SelectVK;
+                        inforBuy.coinUpdate = save.coinUpdate;
+                        inforBuy.lv_Vk = save.lv_VK;
+                        inforBuy.dame = save.dame;
+                        inforBuy.sldan = save.SlDan;
+                        inforBuy.dameUp = save.dameUp;
+                        inforBuy.sldanUp = save.SlDanUp;
 
-                        if (aaaa.BuyVK == true)
+                        if (inforBuy.BuyVK == true)
                         {
                             controllUpdate.instance.txt_dame.text = (save.dame + (int)(save.lv_VK * save.dameUp)).ToString();
                             controllUpdate.instance.txt_sldan.text = (save.SlDan + (int)(save.lv_VK * save.SlDanUp)).ToString();
@@ -237,18 +237,18 @@ public class loading_shop : MonoBehaviour
                 for (int i = 0; i < SaveAll.GetComponent<saveBuyChar>().list_info.Count; i++)
                 {
                     inforSaveCharBuy = new save_inforCharX();
-                    save_inforChar aaaa = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
+                    save_inforChar inforBuyChar = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
 
                     inforSaveCharBuy.id_CharShop = i;
-                    inforSaveCharBuy.coinCharBuy = aaaa.coinCharBuy;
-                    inforSaveCharBuy.BuyChar = aaaa.BuyChar;
-                    inforSaveCharBuy.SelectChar = aaaa.SelectChar;
-                    inforSaveCharBuy.coinUpdateChar = aaaa.coinUpdateChar;
-                    inforSaveCharBuy.lv_Char = aaaa.lv_Char;
-                    inforSaveCharBuy.Hp = aaaa.Hp;
-                    inforSaveCharBuy.Mp = aaaa.Mp;
-                    inforSaveCharBuy.HpUp = aaaa.HPup;
-                    inforSaveCharBuy.MpUp = aaaa.MPup;
+                    inforSaveCharBuy.coinCharBuy = inforBuyChar.coinCharBuy;
+                    inforSaveCharBuy.BuyChar = inforBuyChar.BuyChar;
+                    inforSaveCharBuy.SelectChar = inforBuyChar.SelectChar;
+                    inforSaveCharBuy.coinUpdateChar = inforBuyChar.coinUpdateChar;
+                    inforSaveCharBuy.lv_Char = inforBuyChar.lv_Char;
+                    inforSaveCharBuy.Hp = inforBuyChar.Hp;
+                    inforSaveCharBuy.Mp = inforBuyChar.Mp;
+                    inforSaveCharBuy.HpUp = inforBuyChar.HPup;
+                    inforSaveCharBuy.MpUp = inforBuyChar.MPup;
                     SaveLoad.saveBuyChars.Add(inforSaveCharBuy);
                 }
 
@@ -262,32 +262,32 @@ public class loading_shop : MonoBehaviour
                         save_inforCharX save = SaveLoad.saveBuyChars.SingleOrDefault(s => s.id_CharShop == i);
                         if (save != null)
                         {
-                            save_inforChar aaaa = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
+                            save_inforChar inforBuyChar = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
                             save.id_CharShop = i;
-                            save.coinCharBuy = aaaa.coinCharBuy;
-                            save.BuyChar = aaaa.BuyChar;
-                            save.SelectChar = aaaa.SelectChar;
-                            save.coinUpdateChar = aaaa.coinUpdateChar;
-                            save.lv_Char = aaaa.lv_Char;
-                            save.Hp = aaaa.Hp;
-                            save.Mp = aaaa.Mp;
-                            save.HpUp = aaaa.HPup;
-                            save.MpUp = aaaa.MPup;
+                            save.coinCharBuy = inforBuyChar.coinCharBuy;
+                            save.BuyChar = inforBuyChar.BuyChar;
+                            save.SelectChar = inforBuyChar.SelectChar;
+                            save.coinUpdateChar = inforBuyChar.coinUpdateChar;
+                            save.lv_Char = inforBuyChar.lv_Char;
+                            save.Hp = inforBuyChar.Hp;
+                            save.Mp = inforBuyChar.Mp;
+                            save.HpUp = inforBuyChar.HPup;
+                            save.MpUp = inforBuyChar.MPup;
                         }
                         else
                         {
                             save = new save_inforCharX();
-                            save_inforChar aaaa = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
+                            save_inforChar inforBuyChar = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
                             save.id_CharShop = i;
-                            save.coinCharBuy = aaaa.coinCharBuy;
-                            save.BuyChar = aaaa.BuyChar;
-                            save.SelectChar = aaaa.SelectChar;
-                            save.coinUpdateChar = aaaa.coinUpdateChar;
-                            save.lv_Char = aaaa.lv_Char;
-                            save.Hp = aaaa.Hp;
-                            save.Mp = aaaa.Mp;
-                            save.HpUp = aaaa.HPup;
-                            save.MpUp = aaaa.MPup;
+                            save.coinCharBuy = inforBuyChar.coinCharBuy;
+                            save.BuyChar = inforBuyChar.BuyChar;
+                            save.SelectChar = inforBuyChar.SelectChar;
+                            save.coinUpdateChar = inforBuyChar.coinUpdateChar;
+                            save.lv_Char = inforBuyChar.lv_Char;
+                            save.Hp = inforBuyChar.Hp;
+                            save.Mp = inforBuyChar.Mp;
+                            save.HpUp = inforBuyChar.HPup;
+                            save.MpUp = inforBuyChar.MPup;
                             SaveLoad.saveBuyChars.Add(save);
                         }
                     }
@@ -313,21 +313,21 @@ public class loading_shop : MonoBehaviour
             {
                 for (int i = 0; i < SaveAll.GetComponent<saveBuyChar>().list_info.Count; i++)
                 {
-                    save_inforChar aaaa = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
+                    save_inforChar inforBuyChar = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
                     save_inforCharX save = SaveLoad.saveBuyChars.SingleOrDefault(s => s.id_CharShop == i);
                     if (save != null)
                     {
-                        aaaa.coinCharBuy = save.coinCharBuy;
-                        aaaa.BuyChar = save.BuyChar;
-                        aaaa.SelectChar = save.SelectChar;
-                        aaaa.coinUpdateChar = save.coinUpdateChar;
-                        aaaa.lv_Char = save.lv_Char;
-                        aaaa.Hp = save.Hp;
-                        aaaa.Mp = save.Mp;
-                        aaaa.HPup = save.HpUp;
-                        aaaa.MPup = save.MpUp;
+                        inforBuyChar.coinCharBuy = save.coinCharBuy;
+                        inforBuyChar.BuyChar = save.BuyChar;
+                        inforBuyChar.SelectChar = save.SelectChar;
+                        inforBuyChar.coinUpdateChar = save.coinUpdateChar;
+                        inforBuyChar.lv_Char = save.lv_Char;
+                        inforBuyChar.Hp = save.Hp;
+                        inforBuyChar.Mp = save.Mp;
+                        inforBuyChar.HPup = save.HpUp;
+                        inforBuyChar.MPup = save.MpUp;
 
-                        if (aaaa.SelectChar == true)
+                        if (inforBuyChar.SelectChar == true)
                         {
                             controllUpdate.instance.txt_HP.text = ((int)(save.Hp + save.lv_Char * save.HpUp)).ToString();
                             controllUpdate.instance.txt_MP.text = ((int)(save.Mp + save.lv_Char * save.MpUp)).ToString();
@@ -355,18 +355,18 @@ public class loading_shop : MonoBehaviour
         }
         for (int i = 0; i < SaveAll.GetComponent<saveBuyChar>().list_info.Count - ktSoluongGun; i++)
         {
-            save_inforChar aaaa = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
-            if (aaaa.BuyChar == true)
+            save_inforChar inforBuyChar = SaveAll.GetComponent<saveBuyChar>().getInforBuyShop(i);
+            if (inforBuyChar.BuyChar == true)
             {
-                if (aaaa.SelectChar == true)
+                if (inforBuyChar.SelectChar == true)
                 {
                     controllUpdate.instance.blackClick[i].SetActive(true);
                     controllUpdate.instance.txt_Buy[i].text = "IN USE";
                     controllUpdate.instance.txt_nameone.text = controllUpdate.instance.txt_name[i].text;
-                    controllUpdate.instance.txt_HP.text = ((int)(aaaa.Hp + aaaa.lv_Char * aaaa.HPup)).ToString();
-                    controllUpdate.instance.txt_MP.text = ((int)(aaaa.Mp + aaaa.lv_Char * aaaa.MPup)).ToString();
-                    controllUpdate.instance.CoinHPUpChar.text = (aaaa.coinUpdateChar + aaaa.coinUpdateChar * aaaa.lv_Char * 50 / 100).ToString();
-                    inforGunCHar(1, aaaa.lv_Char, (int)aaaa.Hp, (int)aaaa.Mp, aaaa.HPup, aaaa.MPup);
+                    controllUpdate.instance.txt_HP.text = ((int)(inforBuyChar.Hp + inforBuyChar.lv_Char * inforBuyChar.HPup)).ToString();
+                    controllUpdate.instance.txt_MP.text = ((int)(inforBuyChar.Mp + inforBuyChar.lv_Char * inforBuyChar.MPup)).ToString();
+                    controllUpdate.instance.CoinHPUpChar.text = (inforBuyChar.coinUpdateChar + inforBuyChar.coinUpdateChar * inforBuyChar.lv_Char * 50 / 100).ToString();
+                    inforGunCHar(1, inforBuyChar.lv_Char, (int)inforBuyChar.Hp, (int)inforBuyChar.Mp, inforBuyChar.HPup, inforBuyChar.MPup);
                 }
                 else
                 {

@@ -18,7 +18,7 @@ public class scrpit_danFire : CanPoolObject
     private GameObject effectbullet;
     private string[] StringVC = {"box_xichCung", "StickAI", "ThungGoHP", "box_bg", "box_TNT", "dell_Bullet", "ThungGoNo"};
 
-    private Rigidbody2D abc;
+    private Rigidbody2D rigid;
     private GameObject eff;
     private Vector2 huongdan;
 
@@ -36,13 +36,13 @@ public class scrpit_danFire : CanPoolObject
     }
 
     /// <summary>
-    /// ResetBuletFire must run first, because abc is only fetched there. The impulse adds to any
+    /// ResetBuletFire must run first, because rigid is only fetched there. The impulse adds to any
     /// existing velocity.
     /// </summary>
     public void Init(Vector2 dir)
     {
         transform.rotation = Quaternion.LookRotation(Vector3.forward, dir);
-        abc.AddForce(transform.up * speed, ForceMode2D.Impulse);
+        rigid.AddForce(transform.up * speed, ForceMode2D.Impulse);
         huongdan = dir;
     }
     
@@ -61,12 +61,12 @@ public class scrpit_danFire : CanPoolObject
         }else if (other.gameObject.tag == StringVC[2]) {
             // Hitting a crate freezes the projectile in place. The crate is pushed along the
             // projectile's facing.
-            abc.bodyType = RigidbodyType2D.Static;
+            rigid.bodyType = RigidbodyType2D.Static;
             other.GetComponent<Rigidbody2D>().AddForce(transform.up * 5f, ForceMode2D.Impulse);
             other.gameObject.GetComponent<Scrpit_thunggoHp>().hitHp(dameDan);
             
         }else if (other.gameObject.tag == StringVC[3]) {
-                abc.bodyType = RigidbodyType2D.Static;
+                rigid.bodyType = RigidbodyType2D.Static;
                 // Disabling the collider stops further trigger hits on the frozen shot.
                 Iscircle.enabled = false;
                 eff = PoolsControll.GetObjectPool(effectbullet);
@@ -75,12 +75,12 @@ public class scrpit_danFire : CanPoolObject
         }else if (other.gameObject.tag == StringVC[4]){
             other.gameObject.GetComponent<Scrpit_TNT>().Trigger();
         }else if (other.gameObject.tag == StringVC[5]){ 
-            abc.bodyType = RigidbodyType2D.Static;
+            rigid.bodyType = RigidbodyType2D.Static;
                 eff = PoolsControll.GetObjectPool(effectbullet);
                 eff.GetComponent<scrpit_poolAll>().showDell();
                 eff.transform.position = transform.position;
         }else if (other.gameObject.tag == StringVC[6]) {
-                abc.bodyType = RigidbodyType2D.Static;
+                rigid.bodyType = RigidbodyType2D.Static;
                 eff = PoolsControll.GetObjectPool(effectbullet);
                 eff.GetComponent<scrpit_poolAll>().showDell();
                 eff.transform.position = transform.position;
@@ -122,10 +122,10 @@ public class scrpit_danFire : CanPoolObject
         if (Iscircle == null) {
             Iscircle = GetComponent<CircleCollider2D>();
         }
-        if (abc == null) {
-            abc = GetComponent<Rigidbody2D>();
+        if (rigid == null) {
+            rigid = GetComponent<Rigidbody2D>();
         }
         Iscircle.enabled = true;
-        abc.bodyType = RigidbodyType2D.Dynamic;
+        rigid.bodyType = RigidbodyType2D.Dynamic;
     }
 }

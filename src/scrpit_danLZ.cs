@@ -7,11 +7,11 @@ using UnityEngine;
 public class scrpit_danLZ : MonoBehaviour
 {
     private bool check;
-    private CircleCollider2D boxx;
+    private CircleCollider2D circle;
     private float damex;
     void Start()
     {
-        boxx = GetComponent<CircleCollider2D>();
+        circle = GetComponent<CircleCollider2D>();
         // Damage is taken once at Start and scaled by timeScale then. Later timeScale changes are
         // ignored.
         damex = (loading_shop.dameCB_GunPlay + (loading_shop.lv_GunPlay * loading_shop.dameUp_GunPlay)) * Time.timeScale;

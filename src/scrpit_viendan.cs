@@ -15,7 +15,7 @@ public class scrpit_viendan : CanPoolObject
     [SerializeField]
     GameObject effectbullet;
     public LayerMask layer_taget;
-    Rigidbody2D abc;
+    Rigidbody2D rigid;
     int ax;
     Vector3 huongdan;
     private void OnBecameInvisible()
@@ -39,8 +39,8 @@ public class scrpit_viendan : CanPoolObject
     public int MathfShot(int a)
     {
         ax = a;
-        abc = GetComponent<Rigidbody2D>();
-        abc.AddForce(transform.right * ax * speed, ForceMode2D.Impulse);
+        rigid = GetComponent<Rigidbody2D>();
+        rigid.AddForce(transform.right * ax * speed, ForceMode2D.Impulse);
         return ax;
 
 
@@ -52,8 +52,8 @@ public class scrpit_viendan : CanPoolObject
     public void Init(Vector3 dir)
     {
         transform.rotation = Quaternion.LookRotation(Vector3.forward, dir);
-        abc = GetComponent<Rigidbody2D>();
-        abc.AddForce(transform.up * speed, ForceMode2D.Impulse);
+        rigid = GetComponent<Rigidbody2D>();
+        rigid.AddForce(transform.up * speed, ForceMode2D.Impulse);
         huongdan = dir;
     }
 

@@ -17,7 +17,7 @@ public class timerunx : MonoBehaviour
     void Start()
     {
         // The first tick runs immediately, so the display drops by one at start.
-        StartCoroutine(diecmmr(0));
+        StartCoroutine(tick(0));
     }
 
     // Update is called once per frame
@@ -26,10 +26,10 @@ public class timerunx : MonoBehaviour
 
     }
 
-    IEnumerator diecmmr(int intx)
+    IEnumerator tick(int seconds)
     {
 
-        yield return new WaitForSeconds(intx);
+        yield return new WaitForSeconds(seconds);
 
 
         if (xxx > 0)
@@ -57,7 +57,7 @@ public class timerunx : MonoBehaviour
         // never ticks.
         if (xxx > 0)
         {
-            StartCoroutine(diecmmr(1));
+            StartCoroutine(tick(1));
         }
 
 
