@@ -305,7 +305,7 @@ static class Scenes
         var path = Obj("AIPath").AddComponent<AIPath>();
         foreach (var p in new[] { new Vector2(-6, 2), new Vector2(0, 2), new Vector2(4, 5.25f), new Vector2(8, 2), new Vector2(14, 2) })
             path.lstPoint.Add(Obj("point", path.transform, p.x, p.y));
-        var follower = Obj("test", null, -8, 2).AddComponent<test>();
+        var follower = Obj("PathFollower", null, -8, 2).AddComponent<PathFollower>();
         follower.target = player.transform;
         follower.groundLayer = 1 << LayerGround;
     }
@@ -389,9 +389,9 @@ static class Scenes
         Solid(Obj("wallLeft", t, -12, 8), 1, 20, LayerBorder);
         Solid(Obj("wallRight", t, 36, 8), 1, 20, LayerBorder);
         Solid(Obj("platform", t, 4, 3), 4, 0.5f, LayerGround);
-        Obj("spawnPoint0", t, -6, 1).AddComponent<dmmfuck>();
-        Obj("spawnPoint1", t, 20, 1).AddComponent<dmmfuck>();
-        Obj("characterPoint", t, 2, 0.1f).AddComponent<dmmfuck>().checkchar = true;
+        Obj("spawnPoint0", t, -6, 1).AddComponent<SpawnPoint>();
+        Obj("spawnPoint1", t, 20, 1).AddComponent<SpawnPoint>();
+        Obj("characterPoint", t, 2, 0.1f).AddComponent<SpawnPoint>().checkchar = true;
 
         var crate = Obj("crate", t, 6, 0);
         crate.tag = "ThungGoHP";

@@ -237,7 +237,7 @@ public class MatchMoreTests
     public void AShotChainLinkFallsFreeAndTheFollowerWalksToThePlayer()
     {
         using var play = Match();
-        var follower = Prop("test").transform;
+        var follower = Prop("PathFollower").transform;
         float x = follower.position.x;
         play.Do("wait 1");
         Assert.True(follower.position.x > x + 1);
@@ -255,7 +255,7 @@ public class MatchMoreTests
         Assert.True(link.transform.position.y < at.y - 2);
 
         // from the platform the follower jumps down onto the waypoint below, then walks on
-        var walker = follower.GetComponent<test>();
+        var walker = follower.GetComponent<PathFollower>();
         Play.Player.transform.position = new Vector3(20, 2);
         follower.position = new Vector3(4, 5.25f);
         play.Do("wait 3");

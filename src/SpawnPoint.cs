@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// Controll_map and Controll_game. checkchar marks the character position rather than a spawn
 /// point.
 /// </summary>
-public class dmmfuck : MonoBehaviour
+public class SpawnPoint : MonoBehaviour
 {
 
     public bool checkchar;

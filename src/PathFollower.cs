@@ -5,7 +5,7 @@ using UnityEngine;
 /// Follows the target horizontally and, when the target is on another level, walks a list of
 /// waypoints, jumping between points whose heights differ.
 /// </summary>
-public class test : MonoBehaviour
+public class PathFollower : MonoBehaviour
 {
     public Transform target;
     public LayerMask groundLayer;
