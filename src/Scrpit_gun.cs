@@ -104,7 +104,6 @@ public class Scrpit_gun : CanPoolObject {
 
     int slbulet;
     int slbulletOK;
-    int a;
     /// <summary>
     /// GTMathf is not used. A shot fires only when Time.time has passed nextShot, so a 0.1 delay
     /// caps fire at about 10 shots per second.

@@ -13,7 +13,6 @@ public class SkeletonAnimationControllerTab : MonoBehaviour
     public static SkeletonAnimationController instance;
     [SerializeField] protected List<AtlasRegionAttacher.SlotRegionPair> attachments = new List<AtlasRegionAttacher.SlotRegionPair>();
     public SkeletonAnimator animatorPlayer;
-    int aa;
     string[] gunName = { "shotgun_1", "pistol_1", "machine_gun_1",
                         "flame_thrower","flame_thrower","flame_thrower",
                         "flame_thrower","flame_thrower","flame_thrower","flame_thrower",

@@ -70,38 +70,38 @@ public class StickmanAI : CanPoolObject
         StartCoroutine(checkBullet(5f));
 
         targetPlayer = targetPlay.GetComponent<StickmanControl>();
-        int a = 0;
+        int coinTier = 0;
         // Buckets the wave into coin tiers by twenties: wave 45 gives tier 2, wave 80 and above
         // tier 4.
         if (LoadingScene.instance.intWave < 20)
         {
-            a = 0;
+            coinTier = 0;
         }
         else if (LoadingScene.instance.intWave >= 20 && LoadingScene.instance.intWave < 40)
         {
-            a = 1;
+            coinTier = 1;
         }
         else if (LoadingScene.instance.intWave >= 40 && LoadingScene.instance.intWave < 60)
         {
-            a = 2;
+            coinTier = 2;
         }
         else if (LoadingScene.instance.intWave >= 60 && LoadingScene.instance.intWave < 80)
         {
-            a = 3;
+            coinTier = 3;
         }
         else if (LoadingScene.instance.intWave >= 80)
         {
-            a = 4;
+            coinTier = 4;
         }
         // Only idAI 0 and 1 set coins; any other id drops zero coins.
         if (idAI == 0)
         {
             // Upper bound is exclusive: tier 0 for idAI 0 yields 2 or 3 coins, never 4.
-            coinStick = Random.Range(minCoin[a], MaxCoin[a]);
+            coinStick = Random.Range(minCoin[coinTier], MaxCoin[coinTier]);
         }
         else if (idAI == 1)
         {
-            coinStick = Random.Range(minCoin1[a], MaxCoin1[a]);
+            coinStick = Random.Range(minCoin1[coinTier], MaxCoin1[coinTier]);
         }
 
     }

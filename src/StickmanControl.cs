@@ -98,8 +98,8 @@ public class StickmanControl : MonoBehaviour
     [SerializeField] private Text Txt_danString; 
     [SerializeField] private GameObject[] tringDan;
 
-    private Vector3 _b;
-    private Vector3 _a;
+    private Vector3 mirrorAngles;
+    private Vector3 gunAngles;
 
     private bool checkSsoundLZ;
     private void Awake()
@@ -399,15 +399,15 @@ public class StickmanControl : MonoBehaviour
                     // In touch mode the aim comes from the touch's world position. Z is zeroed so
                     // the direction stays in the 2D plane.
                     Quaternion q = Quaternion.LookRotation(Vector3.forward, touch - centerBody.transform.position);
-                    _a = q.eulerAngles;
-                    _b = q.eulerAngles;
+                    gunAngles = q.eulerAngles;
+                    mirrorAngles = q.eulerAngles;
                     // Builds mirrored Euler angles for the left- and right-facing cases.
                     // checkHuongHP makes sure huongHP runs only when the facing actually changes.
                     if (dir == -1)
                     {
-                        _a.z += 90;
-                        _a.z *= -1;
-                        _b.z *= -1;
+                        gunAngles.z += 90;
+                        gunAngles.z *= -1;
+                        mirrorAngles.z *= -1;
                         if (checkHuongHP)
                         {
                             checkHuongHP = false;
@@ -416,20 +416,20 @@ public class StickmanControl : MonoBehaviour
                     }
                     else if (dir == 1)
                     {
-                        _a.z += 90;
-                        _b.z += 180;
+                        gunAngles.z += 90;
+                        mirrorAngles.z += 180;
                         if (!checkHuongHP)
                         {
                             checkHuongHP = true;
                             huongHP();
                         }
                     }
-                    GunObj.rotation = Quaternion.Euler(_a);
+                    GunObj.rotation = Quaternion.Euler(gunAngles);
 
                     Vector3 vectorToTarget = (touch - centerBody.transform.position);
                     // The gun is placed one world unit from the body centre, toward the aim point.
-                    Vector3 vectorToTargetZZZZZ = centerBody.transform.position + vectorToTarget.normalized;
-                    GunObj.transform.position = vectorToTargetZZZZZ;
+                    Vector3 gunPosition = centerBody.transform.position + vectorToTarget.normalized;
+                    GunObj.transform.position = gunPosition;
                     inputHorizontalGun = vectorToTarget.x;
                     if (Mathf.Abs(inputHorizontalGun) > 0f)
                     {
@@ -466,13 +466,13 @@ public class StickmanControl : MonoBehaviour
                 else
                 {
                     Quaternion q = Quaternion.LookRotation(Vector3.forward, new Vector2(inputVerticalGun, -inputHorizontalGun * dir));
-                    _a = q.eulerAngles;
-                    _b = q.eulerAngles;
+                    gunAngles = q.eulerAngles;
+                    mirrorAngles = q.eulerAngles;
                     if (dir == -1)
                     {
-                        _a.z += 90;
-                        _a.z *= -1;
-                        _b.z *= -1;
+                        gunAngles.z += 90;
+                        gunAngles.z *= -1;
+                        mirrorAngles.z *= -1;
                         if (checkHuongHP)
                         {
                             checkHuongHP = false;
@@ -481,22 +481,22 @@ public class StickmanControl : MonoBehaviour
                     }
                     else if (dir == 1)
                     {
-                        _a.z += 90;
-                        _b.z += 180;
+                        gunAngles.z += 90;
+                        mirrorAngles.z += 180;
                         if (!checkHuongHP)
                         {
                             checkHuongHP = true;
                             huongHP();
                         }
                     }
-                    GunObj.rotation = Quaternion.Euler(_a);
+                    GunObj.rotation = Quaternion.Euler(gunAngles);
 
 
                     Vector3 vectorToTarget = new Vector2(inputHorizontalGun, inputVerticalGun);
                     // Normalizing after the deltaTime scale leaves only the direction, so the gun
                     // always sits one unit from the body whatever the frame time.
-                    Vector3 vectorToTargetZZZZZ = centerBody.transform.position + (vectorToTarget * Time.deltaTime).normalized;
-                    GunObj.transform.position = vectorToTargetZZZZZ;
+                    Vector3 gunPosition = centerBody.transform.position + (vectorToTarget * Time.deltaTime).normalized;
+                    GunObj.transform.position = gunPosition;
 
                     if (Mathf.Abs(inputHorizontalGun) > 0f)
                     {

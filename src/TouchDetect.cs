@@ -26,14 +26,14 @@ public class TouchDetect : MonoBehaviour
             {
                 if (Input.touches[i].phase == TouchPhase.Began)
                 {
-                    Vector3 posWolrd2 = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
+                    Vector3 posWorld = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
                     // A zero-direction, short ray acts as a point test: a hit means the touch
                     // started on an excluded object and is ignored.
-                    RaycastHit2D hit = Physics2D.Raycast(posWolrd2, Vector3.zero, 0.1f, outLayer);
+                    RaycastHit2D hit = Physics2D.Raycast(posWorld, Vector3.zero, 0.1f, outLayer);
                     if (hit.collider == null)
                     {
                         Debug.Log(1111);
-                        posMouse = posWolrd2;
+                        posMouse = posWorld;
                         index = Input.touches[i].fingerId;
 
                     }
@@ -45,8 +45,8 @@ public class TouchDetect : MonoBehaviour
                     if (Input.touches[i].fingerId == index)
                     {
                         index = -1;
-                        Vector3 posWolrd22 = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
-                        RaycastHit2D hit2 = Physics2D.Raycast(posWolrd22, Vector3.zero, 0.1f, outLayer);
+                        Vector3 posWorld = Camera.main.ScreenToWorldPoint(Input.touches[i].position);
+                        RaycastHit2D hit2 = Physics2D.Raycast(posWorld, Vector3.zero, 0.1f, outLayer);
                         if (hit2.collider == null)
                         {
                             Debug.Log(222);
