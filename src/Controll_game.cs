@@ -206,7 +206,7 @@ public class Controll_game : MonoBehaviour {
         // Experience needed for the next level is 100 + 20 per level. Level 1 needs 120 and level
         // 5 needs 200. The integer math keeps the result whole.
         expUplv = 100 + intLV * 100 * 20 / 100;
-        img_lv.fillAmount = (float)explv / (float)expUplv;
+        img_lv.fillAmount = (float)explv / expUplv;
         Txt_LV.text = intLV.ToString();
         Invoke("showWaveMap", 3);
         controll_sound.instance.starrNew();
@@ -549,7 +549,7 @@ public class Controll_game : MonoBehaviour {
                 PlayerPrefs.Save();
             }
             PlayerPrefs.SetInt("expsave", explv);
-            img_lv.fillAmount = (float)explv / (float)expUplv;
+            img_lv.fillAmount = (float)explv / expUplv;
         }
 
 

@@ -73,7 +73,7 @@ public class Scrpit_Coin : MonoBehaviour {
         int numPerRate = 1;
 
         int dir = total > 0 ? 1 : -1;
-        int rate = Mathf.Abs((int)(total / numPerRate));
+        int rate = Mathf.Abs(total / numPerRate);
 
         for (int i = 0; i < rate; ++i)
         {             

@@ -105,10 +105,10 @@ public class Scrpit_gun : CanPoolObject {
     int slbulet;
     int slbulletOK;
     /// <summary>
-    /// GTMathf is not used. A shot fires only when Time.time has passed nextShot, so a 0.1 delay
+    /// dir is not used. A shot fires only when Time.time has passed nextShot, so a 0.1 delay
     /// caps fire at about 10 shots per second.
     /// </summary>
-    public void add_danThuThanh(int GTMathf){
+    public void add_danThuThanh(int dir){
 
         switch (gType)
         {

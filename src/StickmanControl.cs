@@ -695,11 +695,11 @@ public class StickmanControl : MonoBehaviour
                 if (intdie <= 0)
                 {
                     intdie += 1;
-                    StartCoroutine(diecmmr(2, 1));
+                    StartCoroutine(afterDeath(2, 1));
                 }
                 else
                 {
-                    StartCoroutine(diecmmr(2, 2));
+                    StartCoroutine(afterDeath(2, 2));
                     PlayerPrefs.SetInt("WaveMap", 0);
                     PlayerPrefs.Save();
                 }
@@ -708,7 +708,7 @@ public class StickmanControl : MonoBehaviour
         }
 
     }
-    IEnumerator diecmmr(int seconds,int sl)
+    IEnumerator afterDeath(int seconds,int sl)
     {
         yield return new WaitForSeconds(seconds);
         if (sl == 1)

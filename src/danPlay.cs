@@ -72,7 +72,7 @@ public class danPlay : CanPoolObject
         if (other.tag == EnemyTarget)
         {
 
-            other.GetComponent<StickmanAI>().HPdame((float)dame, 0);
+            other.GetComponent<StickmanAI>().HPdame(dame, 0);
             RePool();
         }
         else if (other.tag == BgLayer)

@@ -23,7 +23,7 @@ public class follow_Camera : MonoBehaviour
         thisCam = GetComponent<Camera>();
         // Half the visible width equals orthographicSize times the aspect. Example: size 5 at
         // 1920x1080 gives about 8.89.
-        cameraHalfWidth = thisCam.orthographicSize * ((float)Screen.width / (float)Screen.height);
+        cameraHalfWidth = thisCam.orthographicSize * ((float)Screen.width / Screen.height);
         SetRange(new Vector3(-11.3f, 0, 0), new Vector3(34, 0, 0));
         
     }
