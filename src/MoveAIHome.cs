@@ -578,12 +578,12 @@ public class MoveAIHome : MonoBehaviour
                         // whatever the run speed was.
                         rigid.velocity = new Vector2(0, 0);
                         float force = 0;
-                        Vector2 DirAfrer = GetJumpDirect(transform.position, transform.right * dirForUp, out force);
+                        Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dirForUp, out force);
 
                         // Impulse length is forceJump + force/3, where force is the box top's
                         // height above the bot. For example, a top 1.5 above with forceJump 7.1
                         // gives 7.1 + 0.5 = 7.6.
-                        rigid.AddForce(new Vector2(DirAfrer.x * dirForUp, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                        rigid.AddForce(new Vector2(jumpDirect.x * dirForUp, jumpDirect.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
                         posStartJump = transform.position;
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
@@ -639,9 +639,9 @@ public class MoveAIHome : MonoBehaviour
                         rigid.velocity = new Vector2(0, 0);
                         // Vertical part picked by GetJumpForceY. With a value of 3, (2, 3)
                         // normalizes to about (0.55, 0.83) times forceJump.
-                        float Ytarget = GetJumpForceY((int)dirForUp);
+                        float jumpForceY = GetJumpForceY((int)dirForUp);
                         posStartJump = transform.position;
-                        rigid.AddForce(new Vector2(2 * dirForUp, Ytarget).normalized * forceJump, ForceMode2D.Impulse);
+                        rigid.AddForce(new Vector2(2 * dirForUp, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
 
                         jumping = true;
                         effjump = PoolsControll.GetObjectPool(effectRunjump[2]);
@@ -710,7 +710,7 @@ public class MoveAIHome : MonoBehaviour
                         {
 
                             rigid.velocity = new Vector2(0, 0);
-                            float Ytarget = GetJumpForceY(dirForDown);
+                            float jumpForceY = GetJumpForceY(dirForDown);
                             posStartJump = transform.position;
 
                             // When a box is also ahead, the steeper (2, y) arc at full force is
@@ -718,12 +718,12 @@ public class MoveAIHome : MonoBehaviour
                             // forward over the drop.
                             if (checkBoxAhead)
                             {
-                                rigid.AddForce(new Vector2(2 * dirForDown, Ytarget).normalized * forceJump, ForceMode2D.Impulse);
+                                rigid.AddForce(new Vector2(2 * dirForDown, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
                             }
                             else
                             {
 
-                                rigid.AddForce(new Vector2(3 * dirForDown, Ytarget).normalized * forceJump * 0.8f, ForceMode2D.Impulse);
+                                rigid.AddForce(new Vector2(3 * dirForDown, jumpForceY).normalized * forceJump * 0.8f, ForceMode2D.Impulse);
 
                             }
                             jumping = true;
@@ -749,9 +749,9 @@ public class MoveAIHome : MonoBehaviour
                             }
                             rigid.velocity = new Vector2(0, 0);
                             float force = 0;
-                            Vector2 DirAfrer = GetJumpDirect(transform.position, transform.right * dirForDown, out force);
+                            Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dirForDown, out force);
 
-                            rigid.AddForce(new Vector2(DirAfrer.x * dirForDown, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                            rigid.AddForce(new Vector2(jumpDirect.x * dirForDown, jumpDirect.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
                             posStartJump = transform.position;
                             jumping = true;
                             return;
@@ -815,9 +815,9 @@ public class MoveAIHome : MonoBehaviour
                                 }
                                 rigid.velocity = new Vector2(0, 0);
                                 float force = 0;
-                                Vector2 DirAfrer = GetJumpDirect(transform.position, transform.right * dir, out force);
+                                Vector2 jumpDirect = GetJumpDirect(transform.position, transform.right * dir, out force);
 
-                                rigid.AddForce(new Vector2(DirAfrer.x * dir, DirAfrer.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
+                                rigid.AddForce(new Vector2(jumpDirect.x * dir, jumpDirect.y).normalized * (forceJump + force / 3), ForceMode2D.Impulse);
                                 posStartJump = transform.position;
                                 jumping = true;
                                 return;
@@ -827,9 +827,9 @@ public class MoveAIHome : MonoBehaviour
                             {
 
                                 rigid.velocity = new Vector2(0, 0);
-                                float Ytarget = GetJumpForceY(dir);
+                                float jumpForceY = GetJumpForceY(dir);
                                 posStartJump = transform.position;
-                                rigid.AddForce(new Vector2(2 * dir, Ytarget).normalized * forceJump, ForceMode2D.Impulse);
+                                rigid.AddForce(new Vector2(2 * dir, jumpForceY).normalized * forceJump, ForceMode2D.Impulse);
                                 jumping = true;
                                 return;
                             }
